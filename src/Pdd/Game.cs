@@ -1,0 +1,10 @@
+namespace Pdd
+{
+    /// <summary>
+    /// Each subclass decides which PddGame it builds.
+    /// </summary>
+    public abstract class Game
+    {
+        public abstract PddGame Create();
+    }
+}
