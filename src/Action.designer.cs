@@ -8,6 +8,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.ComponentModel;
 using System;
+using DataLayer;
 
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.CONTENT_307_LIVE")]
 	public class Action : INotifyPropertyChanging, INotifyPropertyChanged, IRssArticle

@@ -6,11 +6,10 @@ using System.Data.Linq.SqlClient;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
-using Quantumart.ZALTANIX.BLL;
 using System.Data.SqlClient;
 using System.IO;
 using Common;
-using Quantumart.ZALTANIX.BLL.Repository;
+using DataLayer;
 
 
  [Table(Name = "dbo.CONTENT_325_LIVE")]

@@ -6,6 +6,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using System.ComponentModel;
+using DataLayer;
+using DataLayer.Models;
 
     #region Engine-Model
 

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
 using System.ComponentModel;
+using DataLayer;
 
 [Table(Name = "dbo.CONTENT_335_LIVE")]
 public partial class Comment : INotifyPropertyChanging, INotifyPropertyChanged

@@ -5,7 +5,9 @@ using System.Data.Linq;
 using System.Data.Linq.Mapping;
 using System.Linq;
 using System.Web;
-using Quantumart.ZALTANIX.BLL;
+using DataLayer;
+using DataLayer.Models;
+using SELBEVAN.Verticals.Infinity.Entities;
 
 [Table(Name = "dbo.CONTENT_292_LIVE")]
 public class Company : BaseEntity, INotifyPropertyChanging, INotifyPropertyChanged

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Data.Linq;
+using DataLayer;
 
 [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.LINK_14")]
 public class CompanyToService : INotifyPropertyChanging, INotifyPropertyChanged

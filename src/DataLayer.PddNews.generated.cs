@@ -6,6 +6,8 @@ using System.Data;
 using System.Web;
 using System.Data.Linq;
 using System.Linq.Expressions;
+using DataLayer;
+using Quantumart.QPublishing.OnClient;
 
 public class PddNewsEntity : BaseEntity
 {

@@ -5,6 +5,8 @@ using System.Linq;
 using System.Data;
 using System.Data.Linq;
 using Quantumart.QPublishing.Database;
+using DataLayer;
+using System.Data.Linq.Mapping;
 
 #pragma warning disable 1591
 

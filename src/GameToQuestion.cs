@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
+using DataLayer;
 
 /// <summary>
 /// Link table with a composite key (ITEM_ID, LINKED_ITEM_ID) joining a quiz game to a question.

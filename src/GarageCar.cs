@@ -5,6 +5,7 @@ using System.Data.Linq;
 using System.Data.Linq.Mapping;
 using System.Linq;
 using Quantumart.QPublishing.Database;
+using DataLayer;
 
 [Table(Name = "dbo.CONTENT_354")]
 public class GarageCar : INotifyPropertyChanging, INotifyPropertyChanged

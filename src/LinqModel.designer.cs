@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Data.Linq;
+using DataLayer;
 
 	[global::System.Data.Linq.Mapping.Table(Name="dbo.LINK_23")]
 	public partial class MaintenanceToWorkDetail : INotifyPropertyChanging, INotifyPropertyChanged

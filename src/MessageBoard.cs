@@ -6,6 +6,7 @@ using System.Data.Linq.Mapping;
 using System.Linq;
 using DataLayer;
 using DataLayer.EntitiesBusiness;
+using Common.Exceptions;
 
 /// <summary>
 /// Maps one ad row; the ad itself holds contacts and vehicle data, with brand, transmission, fuel,

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using DataLayer.EntitiesBusiness;
-using Quantumart.ZALTANIX.BLL;
+using DataLayer;
 
 public class Model : BaseEntity
 {

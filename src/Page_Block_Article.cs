@@ -5,6 +5,8 @@ using System.Data.Linq;
 using System.Data.Linq.Mapping;
 using System.Linq;
 using System.Linq.Expressions;
+using Quantumart.ZALTANIX.DataLayer;
+using SELBEVAN.Mediaplatform.DataLayer;
 
 	/// <summary>
 	/// Maps one row of the link table; the two key columns together form the composite primary key.

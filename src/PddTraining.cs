@@ -3,6 +3,7 @@ using System.Linq;
 using System.Web;
 using System.Collections.Generic;
 using System.Web.Caching;
+using DataLayer;
 
 /// <summary>
 /// Road-rules quiz training. Progress is kept in the ASP.NET session per visitor; the total

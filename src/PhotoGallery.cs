@@ -10,6 +10,7 @@ using System.Web;
 using Quantumart.QPublishing.Database;
 using Common;
 using DataLayer;
+using SELBEVAN.Verticals.Infinity.Entities;
 
 [Table(Name = "dbo.CONTENT_324_LIVE")]
 public class PhotoGallery : BaseEntity, INotifyPropertyChanging, INotifyPropertyChanged
@@ -493,7 +494,7 @@ public class PhotoGallery : BaseEntity, INotifyPropertyChanging, INotifyProperty
             // exists for that tag id, so adding the same tag twice is a no-op. The second removes
             // the link only when one exists. Both stamp Modified.
             if (_Tags == null)
-                _Tags = PhotoGalleryToTags.GetNewBindingList().AsListSelector(od => od.Tag, (ods, p) =>
+                _Tags = PhotoGalleryToTags.GetNewBindingList().AsListSelector<PhotoGalleryToTag, Tag>(od => od.Tag, (ods, p) =>
                 {
                     var query = ods.Where(od => od.Tag_ID == p.Id);
                     if (query.Count() == 0)

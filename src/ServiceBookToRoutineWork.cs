@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
 using System.Linq;
+using DataLayer;
 
 /// <summary>
 /// Link record between a service book and a routine maintenance work. Both key columns form the

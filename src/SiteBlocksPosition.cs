@@ -4,6 +4,7 @@ using System.Data.Linq;
 using System.Data.Linq.Mapping;
 using System.Linq;
 using System.Linq.Expressions;
+using Quantumart.ZALTANIX.DataLayer;
 
 
 [Table(Name = "dbo.CONTENT_338")]

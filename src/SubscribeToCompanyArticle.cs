@@ -5,6 +5,7 @@ using System.Data.Linq;
 using System.Data.Linq.Mapping;
 using System.Linq;
 using System.Linq.Expressions;
+using DataLayer;
 
 [Table(Name="dbo.LINK_63")]
 public partial class SubscribeToCompanyArticle : INotifyPropertyChanging, INotifyPropertyChanged

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using DataLayer;
 
 /// <summary>
 /// One maintenance (service) entry of a user's service book as shown in the UI, with the work

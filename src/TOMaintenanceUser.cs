@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
+using DataLayer;
 
 [Table(Name = "dbo.CONTENT_319_LIVE")]
 

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
+using DataLayer;
 
 [global::System.Data.Linq.Mapping.TableAttribute(Name = "dbo.CONTENT_313_LIVE")]
 public partial class TORoutineWork : INotifyPropertyChanging, INotifyPropertyChanged

@@ -2,6 +2,7 @@ using System;
 using System.Data.Linq;
 using System.Linq;
 using System.Data.Linq.Mapping;
+using DataLayer;
 
 public partial class TORoutineWork
 {

@@ -1,6 +1,7 @@
 using System;
 
 using System.Globalization;
+using DataLayer;
 
 /// <summary>
 /// One maintenance-schedule cell: markup for its work type plus ids used to address it in the page.

@@ -5,6 +5,7 @@ using System.Data.Linq;
 using System.Data.Linq.Mapping;
 using System.Linq;
 using DataLayer.BusinessRules;
+using DataLayer;
 
 /// <summary>
 /// LINQ to SQL entity for a member's car. Foreign keys are stored both as nullable ids and as

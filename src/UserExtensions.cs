@@ -1,6 +1,13 @@
 using System.Linq;
 using Quantumart.QPublishing.Database;
 using System;
+using DataLayer;
+using DataLayer.Models;
+using QPModel.Data;
+using Quantumart.QPublishing.OnClient;
+using Quantumart.ZALTANIX.DataLayer;
+using SELBEVAN.Mediaplatform.DataLayer;
+using SELBEVAN.Verticals.Infinity.Entities;
 
 
 /// <summary>

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Data.Linq;
+using DataLayer;
 
 [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.LINK_11")]
 public class UserToBrand : INotifyPropertyChanging, INotifyPropertyChanged

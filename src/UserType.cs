@@ -5,6 +5,7 @@ using System.Data.Linq.Mapping;
 using System.Data;
 using System.Linq.Expressions;
 using System.ComponentModel;
+using DataLayer;
 
 	/// <summary>
 	/// Row of a content table holding user categories. Members and companies point back to it

@@ -5,12 +5,12 @@ using System.Data.Linq;
 using System.Data.Linq.Mapping;
 using System.Linq;
 using System.IO;
-using System.Linq.Ex;
 using System.Linq.Expressions;
 using Quantumart.QPublishing.Database;
 using Common;
 using System.Globalization;
 using WebSiteSearch;
+using DataLayer;
 
 [Table(Name = "dbo.CONTENT_327_LIVE")]
 public class VideoGallery : INotifyPropertyChanging, INotifyPropertyChanged

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
 using System.ComponentModel;
+using DataLayer;
 
 [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.CONTENT_343")]
 public class ViewCount : BaseEntity, INotifyPropertyChanging, INotifyPropertyChanged

@@ -6,6 +6,7 @@ using System.Data.Common;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
+using DataLayer;
 
 
 [global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.LINK_15")]

@@ -5,7 +5,7 @@ using System.Linq.Expressions;
 using System.Data.Linq;
 using System.Text.RegularExpressions;
 using Quantumart.QPublishing.Database;
-using Quantumart.QPublishing.Info;
+using DataLayer;
 
 public class Tags : BaseEntity
 {

@@ -1,5 +1,7 @@
 #pragma warning disable 1591
 
+using System;
+
 namespace DataLayer
 {
 	using System.Data.Linq;
@@ -9,7 +11,7 @@ namespace DataLayer
 	using System.Linq;
 	using System.Linq.Expressions;
 	using System.ComponentModel;
-	using System;
+	using QPModel.Data;
 
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.CONTENT_288_LIVE")]
 	public class CarBrand : INotifyPropertyChanging, INotifyPropertyChanged
@@ -720,8 +722,8 @@ namespace DataLayer
             get
             {
                 // Same pattern as Users, over promotion link rows keyed by Action_ID. Here Action
-                // is the entity type in this namespace, not System.Action, because the namespace's
-                // own types take precedence over the using directive.
+                // is the global entity type, not System.Action, because the using System directive
+                // stands at file level, where the global namespace's own types take precedence.
                 if (_Actions == null) _Actions =
                        ActionsToBrands.GetNewBindingList().AsListSelector(
                                     od => od.Action,

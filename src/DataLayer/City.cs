@@ -9,7 +9,7 @@ using System.Data.Linq.SqlClient;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Web;
-using LinqExtensionsAOP;
+using DataLayer.Models;
 
 namespace DataLayer
 {
@@ -574,7 +574,7 @@ namespace DataLayer
 				// Actions.
 				if (_Actions == null)
 					_Actions =
-						ActionsToCities.GetNewBindingList().AsListSelector(od => od.Action,
+						ActionsToCities.GetNewBindingList().AsListSelector<ActionToCity, Action>(od => od.Action,
 							(ods, p) => {
 								// Adding an action that is already linked does nothing, and
 								// Modified is touched only when a link is really added.

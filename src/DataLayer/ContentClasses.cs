@@ -8,8 +8,6 @@ namespace DataLayer
 	using System.Linq.Expressions;
 	using System.ComponentModel;
 	using System;
-    using QA.Ccms.UI.Mvc;
-    using QA.Ccms.Common;
 
 	/// <summary>
 	/// Board category row; Parent_ID links categories into a tree, with null marking a top-level

@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
+using QPModel.Data;
 
 namespace DataLayer
 {
@@ -370,6 +371,15 @@ namespace DataLayer
             _StatusType.Entity = (from n in LinqHelper.Context.StatusTypes where n.Id == _StatusTypeId select n).Single();
         }
 
+        private void _lastModifiedByPlaceholderGuard()
+        {
+            // A new engine has no editor yet, so the NOT NULL LAST_MODIFIED_BY column holds the
+            // placeholder 0, the default every other entity keeps. PackEngine never sends it to
+            // the CMS. Written straight to the field, like the other defaults, so no change
+            // events fire.
+            _LastModifiedBy = 0;
+        }
+
         [Column(Name = "CONTENT_ITEM_ID")]
         public decimal CONTENT_ITEM_ID
         {
@@ -419,7 +429,7 @@ namespace DataLayer
                 // The selector is built once per instance over a binding list taken from
                 // EngineToModels at that moment and is reused on every later get.
                 if (_CarModel == null)
-                    _CarModel = EngineToModels.GetNewBindingList().AsListSelector(
+                    _CarModel = EngineToModels.GetNewBindingList().AsListSelector<EngineToModel, CarModel>(
                          od => od.CarModel,
                         (ods, p) =>
                         {

@@ -9,6 +9,8 @@ using Quantumart.QPublishing.Database;
 using System.Web.UI;
 using System.Collections.Generic;
 using System.Web;
+using DataLayer.EntitiesBusiness;
+using SELBEVAN.Verticals.Infinity.Entities;
 
 namespace DataLayer
 {
@@ -1088,7 +1090,7 @@ namespace DataLayer
             get
             {
                 if (_CarBrands == null)
-                    _CarBrands = UserToBrands.GetNewBindingList().AsListSelector(i => i.CarBrand,
+                    _CarBrands = UserToBrands.GetNewBindingList().AsListSelector<UserToBrand, CarBrand>(i => i.CarBrand,
                     (ods, p) =>
                     {
                         var od = from o in ods

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.ComponentModel;
 using System;
+using DataLayer.Models;
 
 namespace DataLayer
 {
@@ -365,7 +366,7 @@ namespace DataLayer
                 // CarBrand_OfficeService_Articles are not reflected in this selector's binding
                 // list.
                 if (_CarBrands == null)
-                    _CarBrands = CarBrand_OfficeService_Articles.GetNewBindingList().AsListSelector(od => od.CarBrand,
+                    _CarBrands = CarBrand_OfficeService_Articles.GetNewBindingList().AsListSelector<CarBrand_OfficeService_Article, CarBrand>(od => od.CarBrand,
                         (ods, p) =>
                         {
                             // Picking a brand adds a link only when none exists yet, so picking

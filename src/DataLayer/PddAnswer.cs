@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Web;
-using QA.Core.DataLayer;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
 
@@ -34,26 +33,6 @@ namespace DataLayer
         {
 
         }
-
-        partial void OnCreated()
-        {
-
-        }
-
-        #region DBML compatibility
-
-        [Column(Name = "CONTENT_ITEM_ID")]
-        public decimal CONTENT_ITEM_ID { get { return Id; } set { Id = Convert.ToInt32(value); } }
-        [Column(Name = "MODIFIED")]
-        public DateTime MODIFIED { get { return Modified; } set { Modified = value; } }
-        [Column(Name = "CREATED")]
-        public DateTime CREATED { get { return Created; } set { Created = value; } }
-        [Column(Name = "ARCHIVE")]
-        public decimal ARCHIVE { get { return Archive ? (decimal)1 : (decimal)0; } set { Archive = value == 1 ? true : false; } }
-        [Column(Name = "VISIBLE")]
-        public decimal VISIBLE { get { return Visible ? (decimal)1 : (decimal)0; } set { Visible = value == 1 ? true : false; } }
-
-        #endregion
     }
 
 }

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
 using System.Linq;
-using Quantumart.ZALTANIX.BLL;
 
 namespace DataLayer
 {
@@ -597,7 +596,7 @@ namespace DataLayer
 				// The selector is built once per instance from a binding list of GameToUsers and
 				// reused afterwards.
 				if (_Users == null)
-					this._Users = this.GameToUsers.GetNewBindingList().AsListSelector(
+					this._Users = this.GameToUsers.GetNewBindingList().AsListSelector<GameToUser, Member>(
 						od => od.Member, (ods, p) =>
 						{
 							// A member is added only once. Adding a member already linked changes
@@ -642,7 +641,7 @@ namespace DataLayer
 			get
 			{
 				if (_Questions == null)
-					this._Questions = this.GameToQuestions.GetNewBindingList().AsListSelector(
+					this._Questions = this.GameToQuestions.GetNewBindingList().AsListSelector<GameToQuestion, PddQuestion>(
 						od => od.PddQuestion, (ods, p) =>
 						{
 							// Same rule as users: duplicates are ignored, and only real additions
@@ -685,7 +684,7 @@ namespace DataLayer
 			get
 			{
 				if (_Companies == null)
-					this._Companies = this.GameToCompanies.GetNewBindingList().AsListSelector(
+					this._Companies = this.GameToCompanies.GetNewBindingList().AsListSelector<GameToCompany, Company>(
 						od => od.Company, (ods, p) =>
 						{
 							// Same rule as users: duplicates are ignored, and only real additions

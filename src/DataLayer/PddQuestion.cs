@@ -5,7 +5,6 @@ using System.Linq.Expressions;
 using System.Web;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
-using QA.Core.DataLayer;
 
 namespace DataLayer
 {
@@ -85,7 +84,7 @@ namespace DataLayer
             get
             {
                 if (_Answers == null)
-                    _Answers = PDDVoprosyPDDOtvetyArticles.GetNewBindingList().AsListSelector(
+                    _Answers = PDDVoprosyPDDOtvetyArticles.GetNewBindingList().AsListSelector<PDDVoprosyPDDOtvetyArticle, PddAnswer>(
                     od => od.PddAnswer,
                     (ods, p) => //добавляем
                         {

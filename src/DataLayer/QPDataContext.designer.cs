@@ -1,5 +1,7 @@
 #pragma warning disable 1591
 
+using System;
+
 namespace DataLayer
 {
 	using System.Data.Linq;
@@ -8,9 +10,14 @@ namespace DataLayer
 	using System.Linq;
 	using System.Linq.Expressions;
 	using System.ComponentModel;
-	using System;
 	using Quantumart.QPublishing.Database;
 	using System.Web;
+	using DataLayer.Models;
+	using QPModel.Data;
+	using Quantumart.QPublishing.OnClient;
+	using Quantumart.ZALTANIX.DataLayer;
+	using SELBEVAN.Mediaplatform.DataLayer;
+	using SELBEVAN.Verticals.Infinity.Entities;
 	
 	[global::System.Data.Linq.Mapping.DatabaseAttribute(Name="")]
 	public class QPDataContext : System.Data.Linq.DataContext

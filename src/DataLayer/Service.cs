@@ -449,7 +449,7 @@ namespace DataLayer
 			get 
 			{ 
 				if( this._Companies == null )
-					this._Companies = this.CompaniesToServices.GetNewBindingList().AsListSelector( 
+					this._Companies = this.CompaniesToServices.GetNewBindingList().AsListSelector<CompanyToService, Company>( 
 						od => od.Company,
 						( ods, p ) => {
 							// Adding a company that is already linked does nothing and leaves

@@ -6,6 +6,7 @@ using System.Web;
 using System.ComponentModel;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
+using QPModel.Data;
 
 namespace DataLayer
 {

@@ -5,6 +5,7 @@ using System.Data.Linq;
 using System.Data.Linq.Mapping;
 using System.Linq;
 using Common;
+using Quantumart.ZALTANIX.DataLayer;
 
 namespace DataLayer
 {
@@ -426,7 +427,7 @@ namespace DataLayer
                 // The add and remove callbacks keep the link rows in step with the selected blocks
                 // and stamp Modified whenever a link actually changes.
                 if (_SiteBlocks == null)
-                    _SiteBlocks = Banner_Block_Articles.GetNewBindingList().AsListSelector(od => od.SiteBlock,
+                    _SiteBlocks = Banner_Block_Articles.GetNewBindingList().AsListSelector<Banner_Block_Article, SiteBlock>(od => od.SiteBlock,
                         (ods, p) =>
                         {
                             // Adds a link only if none exists for this block, so selecting the

@@ -421,7 +421,7 @@ namespace DataLayer
                 // MaintenanceToWorkDetails; later changes to the entity set made elsewhere are not
                 // seen through this cached list.
                 if (_WorkDetails == null)
-                    _WorkDetails = this.MaintenanceToWorkDetails.GetNewBindingList().AsListSelector(
+                    _WorkDetails = this.MaintenanceToWorkDetails.GetNewBindingList().AsListSelector<MaintenanceToWorkDetail, TOWorkDetail>(
                         od => od.TOWorkDetail, 
                         (ods, p) => {
                             var ps = ods.Where(od => od.TOWorkDetail_ID == p.Id);

@@ -1,3 +1,4 @@
+using DataLayer;
 namespace Pdd
 {
     /// <summary>

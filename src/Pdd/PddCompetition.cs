@@ -6,8 +6,8 @@ using System.Security;
 using System.Linq.Expressions;
 
 using Quantumart.QPublishing.Database;
-using Quantumart.QPublishing.Helpers;
 using System.Web;
+using DataLayer;
 
 namespace Pdd
 {

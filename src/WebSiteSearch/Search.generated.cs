@@ -5,6 +5,7 @@ using System.Data.SqlClient;
 using System.Web;
 using System.Data.Linq;
 using DataLayer.FullTextSearch;
+using Quantumart.QPublishing.OnClient;
 
 namespace WebSiteSearch
 {

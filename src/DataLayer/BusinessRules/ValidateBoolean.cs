@@ -1,7 +1,6 @@
 using System;
 
 using System.Data.SqlClient;
-using Belvovo.Model;
 
 namespace DataLayer.BusinessRules
 {

@@ -1,5 +1,4 @@
 using System.Data.SqlClient;
-using Belvovo.Model;
 
 namespace DataLayer.BusinessRules
 {

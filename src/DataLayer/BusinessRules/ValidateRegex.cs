@@ -1,6 +1,5 @@
 using System.Text.RegularExpressions;
 using System.Data.SqlClient;
-using Belvovo.Model;
 
 namespace DataLayer.BusinessRules
 {

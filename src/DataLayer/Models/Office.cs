@@ -6,7 +6,6 @@ using System.Data.Linq.Mapping;
 using System.Linq;
 using System.Web;
 using Common.Exceptions;
-using DataLayer.LinqToSql;
 
 namespace DataLayer.Models
 {
@@ -614,7 +613,7 @@ LinqHelper.Context.Offices.InsertOnSubmit(office);
                 // The selector is built once per office instance and then reused on every later
                 // read.
                 if (_Services == null)
-                    _Services = OfficeToServices.GetNewBindingList().AsListSelector(od => od.Service,
+                    _Services = OfficeToServices.GetNewBindingList().AsListSelector<OfficeToService, Service>(od => od.Service,
                         (ods, p) =>
                         {
                             var list = ods.Where(od => od.Service_ID == p.Id);
@@ -672,7 +671,7 @@ LinqHelper.Context.Offices.InsertOnSubmit(office);
             get
             {
                 if (_AutoServiceBrands == null)
-                    _AutoServiceBrands = OfficeToAutoServiceBrands.GetNewBindingList().AsListSelector(od => od.CarBrand,
+                    _AutoServiceBrands = OfficeToAutoServiceBrands.GetNewBindingList().AsListSelector<OfficeToAutoServiceBrand, CarBrand>(od => od.CarBrand,
                         (ods, p) =>
                         {
                             // A brand link row is added only when this brand is not yet linked,
@@ -725,7 +724,7 @@ LinqHelper.Context.Offices.InsertOnSubmit(office);
             get
             {
                 if (_AutoPartsBrands == null)
-                    _AutoPartsBrands = OfficeAutoPartsBrands.GetNewBindingList().AsListSelector(od => od.CarBrand,
+                    _AutoPartsBrands = OfficeAutoPartsBrands.GetNewBindingList().AsListSelector<OfficeAutoPartsBrand, CarBrand>(od => od.CarBrand,
                         (ods, p) =>
                         {
                             // Parts brands follow the same rule: at most one link row per brand,

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq.Expressions;
 using System.ComponentModel;
 using System;
+using DataLayer;
 
 namespace QPModel.Data {
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.CONTENT_334")]

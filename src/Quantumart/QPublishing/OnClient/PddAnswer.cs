@@ -3,7 +3,7 @@ using System.Data.Linq;
 using System.Data.Linq.Mapping;
 using System.Linq;
 
-namespace Quantumart.QPublishing.OnClient {
+namespace DataLayer {
 	#pragma warning disable 1591
 
 	/// <summary>
@@ -11,7 +11,7 @@ namespace Quantumart.QPublishing.OnClient {
 	/// INotifyPropertyChanging and INotifyPropertyChanged, so LINQ to SQL can track them.
 	/// </summary>
 	[Table(Name = "dbo.CONTENT_345")]
-	public class PddAnswer : INotifyPropertyChanging, INotifyPropertyChanged	{
+	public partial class PddAnswer : INotifyPropertyChanging, INotifyPropertyChanged	{
 
 		/// <summary>
 		/// One shared instance serves every changing notification. Subscribers get an empty
@@ -27,15 +27,21 @@ namespace Quantumart.QPublishing.OnClient {
 		private System.DateTime _Modified;
 		private int _LastModifiedBy;
 		private System.Nullable<int> _Number;
+		private string _Text;
 		private string _Answer;
 		private System.Nullable<bool> _IsRight;
+		private EntitySet<PDDVoprosyPDDOtvetyArticle> _PDDVoprosyPDDOtvetyArticles;
 		private EntityRef<StatusType> _StatusType;
+
+		partial void OnLoaded();
+		partial void OnCreated();
 
 		public event PropertyChangingEventHandler PropertyChanging;
 		public event PropertyChangedEventHandler PropertyChanged;
 
 		public PddAnswer()
 		{
+			this._PDDVoprosyPDDOtvetyArticles = new EntitySet<PDDVoprosyPDDOtvetyArticle>(new System.Action<PDDVoprosyPDDOtvetyArticle>(this.attach_PDDVoprosyPDDOtvetyArticles), new System.Action<PDDVoprosyPDDOtvetyArticle>(this.detach_PDDVoprosyPDDOtvetyArticles));
 			// The association must be initialised before OnCreated assigns its Entity. That way
 			// the default status is set on a valid reference.
 			this._StatusType = default(EntityRef<StatusType>);
@@ -286,7 +292,7 @@ namespace Quantumart.QPublishing.OnClient {
 		/// New items start visible, not archived, with status 119. Single throws if the shared
 		/// context has no status with that id, or more than one.
 		/// </summary>
-		private void OnCreated()
+		partial void OnCreated()
 		{
 			this._Visible = true;
 			this._Archive = false;

@@ -4,6 +4,8 @@ using System.ComponentModel;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
 using System.Linq;
+using DataLayer;
+using SELBEVAN.Mediaplatform.DataLayer;
 
 namespace Quantumart.ZALTANIX.DataLayer
 {
@@ -449,7 +451,7 @@ namespace Quantumart.ZALTANIX.DataLayer
                 // links; later changes to Page_Block_Articles made elsewhere are not reflected in
                 // this cached selector.
                 if (_Pages == null)
-                    _Pages = this.Page_Block_Articles.GetNewBindingList().AsListSelector(od => od.SiteBlockPage, (ods, p) =>
+                    _Pages = this.Page_Block_Articles.GetNewBindingList().AsListSelector<Page_Block_Article, SiteBlockPage>(od => od.SiteBlockPage, (ods, p) =>
                                                               {
                                                                   // Adding a page that is already linked is a no-op,
                                                                   // so a page is never linked twice; Modified is
@@ -508,7 +510,7 @@ namespace Quantumart.ZALTANIX.DataLayer
                 // Works like Pages but for pages that exclude this block; a page may be present in
                 // both lists since nothing here checks the other list.
                 if (_ExcludePages == null)
-                    _ExcludePages = this.ExcludePage_Block_Articles.GetNewBindingList().AsListSelector(od => od.SiteBlockPage, (ods, p) =>
+                    _ExcludePages = this.ExcludePage_Block_Articles.GetNewBindingList().AsListSelector<ExcludePage_Block_Article, SiteBlockPage>(od => od.SiteBlockPage, (ods, p) =>
                                                               {
                                                                   var results = ods.Where(od => od.SiteBlockPage_ID == p.Id);
                                                                   if (results.Count() == 0)
@@ -555,7 +557,7 @@ namespace Quantumart.ZALTANIX.DataLayer
             {
                 // Works like Pages but links banners through SiteBlockBanner_ID.
                 if (_Banners == null)
-                    _Banners = this.Banner_Block_Articles.GetNewBindingList().AsListSelector(od => od.SiteBlockBanner, (ods, p) =>
+                    _Banners = this.Banner_Block_Articles.GetNewBindingList().AsListSelector<Banner_Block_Article, SiteBlockBanner>(od => od.SiteBlockBanner, (ods, p) =>
                                                               {
                                                                   var results = ods.Where(od => od.SiteBlockBanner_ID == p.Id);
                                                                   if (results.Count() == 0)

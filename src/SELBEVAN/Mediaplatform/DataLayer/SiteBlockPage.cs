@@ -10,6 +10,7 @@ namespace SELBEVAN.Mediaplatform.DataLayer
 	using System.Linq.Expressions;
 	using System.ComponentModel;
 	using System;
+	using Quantumart.ZALTANIX.DataLayer;
 
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.CONTENT_341")]
 	public class SiteBlockPage : INotifyPropertyChanging, INotifyPropertyChanged
@@ -312,7 +313,7 @@ namespace SELBEVAN.Mediaplatform.DataLayer
 			    // Built once and cached. It wraps a binding list taken from Page_Block_Articles at
 			    // first access, so later changes made straight to the EntitySet may not show up
 			    // here.
-			    return _Blocks ?? (_Blocks = Page_Block_Articles.GetNewBindingList().AsListSelector(
+			    return _Blocks ?? (_Blocks = Page_Block_Articles.GetNewBindingList().AsListSelector<Page_Block_Article, SiteBlock>(
                     od => od.SiteBlock,
                     (ods, p) => 
                     {
@@ -372,7 +373,7 @@ namespace SELBEVAN.Mediaplatform.DataLayer
             get
             {
                 // Same pattern as Blocks, applied to the excluded-block link table.
-                return _ExcludeBlocks ?? (_ExcludeBlocks = ExcludePage_Block_Articles.GetNewBindingList().AsListSelector(
+                return _ExcludeBlocks ?? (_ExcludeBlocks = ExcludePage_Block_Articles.GetNewBindingList().AsListSelector<ExcludePage_Block_Article, SiteBlock>(
                     od => od.SiteBlock,
                     (ods, p) =>
                     {

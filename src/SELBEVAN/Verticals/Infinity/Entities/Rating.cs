@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
-using SELBEVAN.Verticals.Infinity.Entities.Base;
 using System.Data.Linq.Mapping;
 using System.Data.Linq;
 using System.ComponentModel;
+using DataLayer;
 
 namespace SELBEVAN.Verticals.Infinity.Entities
 {

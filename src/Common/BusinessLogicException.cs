@@ -1,0 +1,11 @@
+using System;
+
+namespace Common.Exceptions
+{
+	public class BusinessLogicException : Exception
+	{
+		public BusinessLogicException(string message, Exception innerException) : base(message, innerException)
+		{
+		}
+	}
+}
