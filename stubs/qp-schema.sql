@@ -1506,3 +1506,22 @@ INSERT INTO CONTENT_ATTRIBUTE (ATTRIBUTE_ID, CONTENT_ID, ATTRIBUTE_NAME, ATTRIBU
 	(1679, 365, 'Иконка_208_290', 'String'),
 	(1680, 365, 'Иконка_47_70', 'String'),
 	(1681, 365, 'Объявление', 'Numeric');
+
+-- The full-text indexes of the CMS database (on SQL Server: sys.fulltext_index_columns): the text columns of
+-- each searched content table that dbo.sp_FTS_Columns lists and the sp_fulltext_search_* procedures search
+-- (stubs/SqlServer/FullTextProcedures.cs); CONTENT_336 is the tag content, searched through an item's links.
+CREATE TABLE FULLTEXT_INDEX_COLUMN (
+	TABLE_NAME NVARCHAR(255) NOT NULL,
+	COLUMN_NAME NVARCHAR(255) NOT NULL
+);
+INSERT INTO FULLTEXT_INDEX_COLUMN (TABLE_NAME, COLUMN_NAME) VALUES
+	('CONTENT_292', 'Название'), ('CONTENT_292', 'Адрес'),
+	('CONTENT_304', 'Заголовок'), ('CONTENT_304', 'Краткое описание'), ('CONTENT_304', 'Текст'),
+	('CONTENT_305', 'Заголовок'), ('CONTENT_305', 'Краткое описание'), ('CONTENT_305', 'Текст'),
+	('CONTENT_306', 'Заголовок'), ('CONTENT_306', 'Краткое описание'), ('CONTENT_306', 'Текст'),
+	('CONTENT_307', 'Заголовок'), ('CONTENT_307', 'Краткое описание'), ('CONTENT_307', 'Текст'),
+	('CONTENT_324', 'Название'), ('CONTENT_324', 'Описание'),
+	('CONTENT_325', 'Название'), ('CONTENT_325', 'Описание'),
+	('CONTENT_327', 'Название'), ('CONTENT_327', 'Описание'),
+	('CONTENT_336', 'Название'),
+	('CONTENT_346', 'Заголовок'), ('CONTENT_346', 'Краткое описание'), ('CONTENT_346', 'Текст');

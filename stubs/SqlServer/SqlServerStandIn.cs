@@ -22,6 +22,12 @@ namespace Stubs.SqlServer
 		private static readonly Dictionary<string, Func<DbConnection, IDictionary<string, object>, DataTable>> Procedures =
 			new Dictionary<string, Func<DbConnection, IDictionary<string, object>, DataTable>>(StringComparer.OrdinalIgnoreCase);
 
+		/// <summary>The CMS database's own procedures (FullTextProcedures.cs) come with the provider.</summary>
+		static SqlServerStandInFactory()
+		{
+			FullTextProcedures.Register();
+		}
+
 		public override DbConnection CreateConnection() => new SqlServerStandInConnection();
 		public override DbCommand CreateCommand() => new SqlServerStandInCommand();
 		public override DbParameter CreateParameter() => new SqlServerStandInParameter();
