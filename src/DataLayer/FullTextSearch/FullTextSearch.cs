@@ -55,7 +55,14 @@ namespace DataLayer.FullTextSearch
             {
                 if (!String.IsNullOrEmpty(value))
                 {
-                    _input = Regex.Replace(value.Trim(), @"\s{2,}", " ");
+                    string input = Regex.Replace(value.Trim(), @"\s{2,}", " ");
+                    // Основы слов и условие like прежнего запроса к новому не подходят.
+                    if (input != _input)
+                    {
+                        wordStems = null;
+                        _like = null;
+                    }
+                    _input = input;
                 }
             }
             get { return _input; }
