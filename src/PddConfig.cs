@@ -431,7 +431,7 @@ public class PddConfig : INotifyPropertyChanging, INotifyPropertyChanged
         var config = LinqHelper.Context.PddConfigs.Single(x => x.Name.ToLower() == key.ToLower());
 
         // Absolute expiry, counted from the first miss, not from the last read.
-        HttpContext.Current.Cache.Insert(key, config.Value, null, DateTime.Now.AddMinutes(Convert.ToInt32(config.CacheTime)), System.Web.Caching.Cache.NoSlidingExpiration);
+        if (config.Value != null) HttpContext.Current.Cache.Insert(key, config.Value, null, DateTime.Now.AddMinutes(Convert.ToInt32(config.CacheTime)), System.Web.Caching.Cache.NoSlidingExpiration);
         return config.Value;
     }
 

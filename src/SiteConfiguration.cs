@@ -312,7 +312,7 @@ public class SiteConfiguration : INotifyPropertyChanging, INotifyPropertyChanged
             // A null CacheTime falls back to DEFAULT_CACHE_TIME, for example 20 minutes. A value
             // of zero or less means the value is never cached and every call queries the database.
             var cacheTime = !rec.CacheTime.HasValue ? DEFAULT_CACHE_TIME : rec.CacheTime.Value;
-            if (cacheTime > 0)
+            if (cacheTime > 0 && rec.Value != null)
             {
                 // The expiry is absolute, so for example a CacheTime of 5 keeps the value for
                 // exactly five minutes after the first read, however often it is read. A changed

@@ -301,7 +301,7 @@ public class SiteResource : INotifyPropertyChanging, INotifyPropertyChanged
             LinqHelper.Context.SiteResources.Single(x => x.Key.ToLower() == key.ToLower());
         int cacheInt = result.CacheTime.HasValue ? result.CacheTime.Value : DEFAULT_CACHE_TIME;
         // A cache time of zero or less means the text is read from the database on every call.
-        if(cacheInt > 0)
+        if(cacheInt > 0 && result.Value != null)
         {
             // Expiry is absolute, so an entry with no cache time of its own is dropped 20 minutes
             // after loading, however often it is read.
