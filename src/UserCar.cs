@@ -1123,6 +1123,8 @@ public class UserCar : BaseEntity, INotifyPropertyChanging, INotifyPropertyChang
 
             // This looser match on year alone ignores the transmission.
             servBookId = links.Where(item => CreateYear >= item.StartYear && CreateYear <= item.EndYear).Select(item => item.ServiceBook.Id).FirstOrDefault();
+            if (servBookId > 0)
+                return servBookId;
         }
 
         // A null, zero or negative interval falls back to 10000 km. An interval of 15000 is used
