@@ -148,6 +148,8 @@ namespace Stubs.SqlServer
 		static SharedDatabase()
 		{
 			SqliteFunction.RegisterFunction(typeof(SqlServerLike));
+			SqliteFunction.RegisterFunction(typeof(SqlServerLower));
+			SqliteFunction.RegisterFunction(typeof(SqlServerUpper));
 		}
 
 		private SharedDatabase(string connectionString)
@@ -253,6 +255,26 @@ namespace Stubs.SqlServer
 					sb.Append(Regex.Escape(c.ToString()));
 			}
 			return new Regex(sb.Append('$').ToString(), RegexOptions.IgnoreCase | RegexOptions.CultureInvariant | RegexOptions.Singleline);
+		}
+	}
+
+	/// <summary>LOWER as SQL Server has it, folding every letter (SQLite's own folds ASCII only).</summary>
+	[SqliteFunction(Name = "lower", Arguments = 1, FuncType = FunctionType.Scalar)]
+	internal sealed class SqlServerLower : SqliteFunction
+	{
+		public override object Invoke(object[] args)
+		{
+			return args[0] is DBNull ? args[0] : Convert.ToString(args[0], CultureInfo.InvariantCulture).ToLowerInvariant();
+		}
+	}
+
+	/// <summary>UPPER as SQL Server has it, folding every letter (SQLite's own folds ASCII only).</summary>
+	[SqliteFunction(Name = "upper", Arguments = 1, FuncType = FunctionType.Scalar)]
+	internal sealed class SqlServerUpper : SqliteFunction
+	{
+		public override object Invoke(object[] args)
+		{
+			return args[0] is DBNull ? args[0] : Convert.ToString(args[0], CultureInfo.InvariantCulture).ToUpperInvariant();
 		}
 	}
 }
