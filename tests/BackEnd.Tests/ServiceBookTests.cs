@@ -219,7 +219,9 @@ namespace BackEnd.Tests
 			Func<TOMaintenanceCustom, string> shown = m => m.Name + ":" + m.MileageKm + ":" + m.PriceRub + (m.IsFutureTO ? "+" : "");
 			Assert.Equal("p1:20000:1000 p2::2000 p3::2000 p4::2000 p5::2000+", string.Join(" ", book.GetMaintancesWithPaging(0, schedule.Car.Id, 30000).Take(5).Select(shown)));
 			Assert.Equal("p1:20000:1367+ p2:30000:+ p3:15000:+", string.Join(" ", book.GetMaintancesWithPagingReadOnly(0).Take(3).Select(shown)));
-			Assert.Equal("p1:20100:1500+", shown(ServiceBook.GetMaintanceCustom(LinqHelper.Context.TOMaintenances.Single(m => m.Id == schedule.Visits[0].Id), second.Id, 0, true)));
+			Func<int, UserCar, string> ownersView = (position, car) =>
+				shown(ServiceBook.GetMaintanceCustom(LinqHelper.Context.TOMaintenances.Single(m => m.Id == schedule.Visits[position - 1].Id), car.Id, 20000, true));
+			Assert.Equal("p1:20100:1500 p2::2000+", ownersView(1, second) + " " + ownersView(2, third));
 
 			Assert.Equal(1500, book.GetTOTotalPrice(second.Id));
 			Assert.Equal(0, book.GetTOTotalPrice(schedule.AddCar().Id));
@@ -245,6 +247,109 @@ namespace BackEnd.Tests
 			Assert.Equal(0, TOMaintenance.GetLastMaintanceId(book, 0));
 			Assert.Equal(9000, TOMaintenanceUser.GetFirstMaintenanceByCarId(schedule.Car.Id).MileageKm);
 		}
+
+		private static TOMaintenanceCustom Entry(TOMaintenance visit, DateTime? date, int? price, int? km, params TOWorkDetailCustom[] works)
+		{
+			var entry = new TOMaintenanceCustom { Id = visit.Id, Date = date, PriceRub = price, MileageKm = km };
+			entry.WorkDetails.AddRange(works);
+			return entry;
+		}
+
+		private static TOWorkDetailCustom Work(TORoutineWork work, string alias, bool isDefault = false)
+		{
+			return new TOWorkDetailCustom(null, null, true) { RoutineWorkId = work.Id, Abbreviation = alias, IsDefaultValue = isDefault };
+		}
+
+		private static string Recorded(Schedule schedule, int position, UserCar car)
+		{
+			WebHost.BeginRequest(null);
+			TOMaintenanceUser entry = LinqHelper.Context.TOMaintenances.Single(m => m.Id == schedule.Visits[position - 1].Id).GetTOMaintenanceUser(car.Id);
+			return entry == null ? null : string.Format("{0:dd.MM}:{1}:{2}:{3}", entry.Date, entry.PriceRub, entry.MileageKm,
+				string.Join(",", entry.WorkDetails.Select(w => w.RoutineWork.Name + "=" + w.WorkType.Alias).OrderBy(w => w)));
+		}
+
+		[Fact]
+		public void Save_RecordsTheOwnersVisitAndWorks_ShownInTheGrid_AndWorksCanBeRemoved()
+		{
+			var schedule = new Schedule();
+			TOMaintenance visit = schedule.Visits[0];
+			Assert.True(Entry(visit, new DateTime(2011, 3, 5), 1500, 19800, Work(schedule.Oil, "П"), Work(schedule.Filter, "З!")).Save(schedule.Car.Id));
+			Assert.Equal("05.03:1500:19800:Масло=П,Фильтр=З!", Recorded(schedule, 1, schedule.Car));
+
+			TOMaintenanceCustom shown = ServiceBook.GetById(schedule.Book.Id).GetMaintancesWithPaging(0, schedule.Car.Id)[0];
+			TORoutineWork oil = LinqHelper.Context.TORoutineWorks.Single(w => w.Id == schedule.Oil.Id);
+			Assert.Equal("П/З", string.Join(" ", shown.GetWorkDetails(oil, shown.Id).Select(w => w.Abbreviation + "/" + w.DefaultValue)));
+
+			TOMaintenanceUser.RemoveWorkDetails(visit.Id, schedule.Car.Id, TOWorkDetail.GetWorkDetail(schedule.Filter.Id, "З!"));
+			Assert.Equal("05.03:1500:19800:Масло=П", Recorded(schedule, 1, schedule.Car));
+			TOMaintenanceUser.RemoveWorkDetails(visit.Id, schedule.AddCar().Id, TOWorkDetail.GetWorkDetail(schedule.Oil.Id, "П"));
+			Assert.Equal("05.03:1500:19800:Масло=П", Recorded(schedule, 1, schedule.Car));
+		}
+
+		[Fact]
+		public void Save_CreatesARecordOnlyWhenSomethingWasEntered_AndRefusesAnUnknownVisit()
+		{
+			var schedule = new Schedule();
+			Func<TOMaintenanceCustom, string> saved = entry =>
+			{
+				UserCar car = schedule.AddCar();
+				Assert.True(entry.Save(car.Id));
+				return Recorded(schedule, 2, car);
+			};
+			TOMaintenance visit = schedule.Visits[1];
+			Assert.Null(saved(Entry(visit, null, null, null)));
+			Assert.Null(saved(Entry(visit, DateTime.MinValue, 0, 0)));
+			Assert.Equal("07.03:::", saved(Entry(visit, new DateTime(2011, 3, 7), null, null)));
+			Assert.Equal(":100::", saved(Entry(visit, null, 100, null)));
+			Assert.Equal(":0:30500:", saved(Entry(visit, null, 0, 30500)));
+			Assert.Equal(":::Масло=К", saved(Entry(visit, null, null, null, Work(schedule.Oil, "?"))));
+			var unknown = new TOMaintenanceCustom { Id = -1, PriceRub = 100 };
+			Assert.False(unknown.Save(schedule.Car.Id));
+		}
+
+		[Fact]
+		public void Save_KeepsStoredValuesForEmptyFields_ReplacesChangedWorks_AndTheDefaultDropsTheOverride()
+		{
+			var schedule = new Schedule();
+			TOMaintenance visit = schedule.Visits[2];
+			Entry(visit, new DateTime(2011, 4, 1), 900, 15100, Work(schedule.Oil, "П"), Work(schedule.Filter, "З")).Save(schedule.Car.Id);
+			WebHost.BeginRequest(null);
+			Assert.True(Entry(visit, null, null, 15200, Work(schedule.Oil, "ПП"), Work(schedule.Filter, "З")).Save(schedule.Car.Id));
+			Assert.Equal("01.04:900:15200:Масло=ПП,Фильтр=З", Recorded(schedule, 3, schedule.Car));
+			Assert.True(Entry(visit, null, null, null, Work(schedule.Oil, "ПП", true)).Save(schedule.Car.Id));
+			Assert.Equal("01.04:900:15200:Фильтр=З", Recorded(schedule, 3, schedule.Car));
+		}
+
+		[Fact]
+		public void WorkTypesByAlias_RoutineWorksByName_AndCopiesOfAVisitSharingItsWorks()
+		{
+			var schedule = new Schedule();
+			Assert.Equal(new[] { 1752, 1753, 1836, 4300, 4301, 4301, 1751, 1751 }, new[] { "П", "З", "З!", "ПП", "ПЗ", "пз", "Р", "" }.Select(TOWorkType.GetWorkTypeId).ToArray());
+			TOWorkDetail oilCheck = TOWorkDetail.GetWorkDetail(schedule.Oil.Id, "з");
+			Assert.Equal(new[] { true, false }, new[] { oilCheck.Equals("З"), oilCheck.Equals("П") });
+			Assert.Equal(oilCheck.Id, TOWorkDetail.GetWorkDetail(schedule.Oil.Id, "З").Id);
+
+			WebHost.BeginRequest(null);
+			Assert.Equal(schedule.Oil.Id, TORoutineWork.GetTORoutineWork("масло", "ДВИГАТЕЛЬ", false).Id);
+			Assert.Null(TORoutineWork.GetTORoutineWork("Свечи", "Двигатель", false));
+			Assert.Equal(0, TORoutineWork.GetTORoutineWork("Свечи", "Зажигание", true).Id);
+			TOMaintenance visit = LinqHelper.Context.TOMaintenances.Single(m => m.Id == schedule.Visits[4].Id);
+			visit.Copy(55900);
+			Assert.Empty(LinqHelper.Context.TORoutineWorks.Where(w => w.Name == "Свечи"));
+			LinqHelper.Context.SubmitChanges();
+
+			WebHost.BeginRequest(null);
+			Assert.Equal("Зажигание", TORoutineWork.GetTORoutineWork("Свечи", "Зажигание", false).Category.Name);
+			TOMaintenance copy = LinqHelper.Context.TOMaintenances.Single(m => m.ServiceBook_ID == schedule.Book.Id && m.MileageKm == 55900);
+			Assert.Equal(new object[] { "ТО-55", 55, "Масло" }, new object[] { copy.Name, copy.Sort, copy.WorkDetails.Single().RoutineWork.Name });
+			Assert.Equal("p10 ТО-55", string.Join(" ", ServiceBook.GetById(schedule.Book.Id).GetMaintancesWithPaging(1, 0).Take(2).Select(m => m.Name)));
+			copy.WorkDetails.Remove(copy.WorkDetails.Single());
+			LinqHelper.Context.SubmitChanges();
+
+			WebHost.BeginRequest(null);
+			Assert.Empty(LinqHelper.Context.TOMaintenances.Single(m => m.Id == copy.Id).WorkDetails);
+			Assert.Equal("Масло", LinqHelper.Context.TOMaintenances.Single(m => m.Id == visit.Id).WorkDetails.Single().RoutineWork.Name);
+		}
 	}
 
 	/// <summary>The choice falls back to universal books, so it needs a database of its own.</summary>
@@ -264,7 +369,7 @@ namespace BackEnd.Tests
 				return BookOf(car);
 			};
 			Assert.Null(bookOf(2010, garage.Manual, null));
-			AddBook("Любая", true, 15000, Add(new FuelType { Name = "Дизель" }));
+			AddBook("Любая", true, 10000, Add(new FuelType { Name = "Дизель" }));
 			Assert.Equal("Любая", bookOf(2010, garage.Manual, null));
 			AddBook("Бензин 10000", true, 10000, garage.Petrol);
 			Assert.Equal("Бензин 10000", bookOf(2010, garage.Manual, 0));
