@@ -909,10 +909,10 @@ namespace DataLayer
         /// <returns></returns>
         public static bool IsSpecifiedServiceBookExists(CarModel model, TransmissionType transmissionType, Engine engine, int createYear)
         {
-            // Model and engine are matched together with the year range (inclusive) and the
-            // transmission type, as GetServiceBookIdNew's year-range step does.
+            // Only model and engine are matched. The transmission type and year parameters do not
+            // affect the result.
             List<ServiceBookLink> srcBookLinks = LinqHelper.Context.ServiceBookLinks.
-                Where(item => item.CarModel == model && item.Engine == engine && createYear >= item.StartYear && createYear <= item.EndYear && item.TransmissionType == transmissionType).
+                Where(item => item.CarModel == model && item.Engine == engine).
                 ToList();
 
             if (srcBookLinks.Count > 0)

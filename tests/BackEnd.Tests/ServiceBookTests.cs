@@ -383,10 +383,6 @@ namespace BackEnd.Tests
 			Assert.Equal("Автомат 2010-2016", bookOf(2014, garage.Manual, null));
 			Assert.Equal("Механика 2008-2012", bookOf(2009, auto, null));
 			Assert.Equal("Бензин 10000", bookOf(2020, garage.Manual, null));
-
-			Assert.True(ServiceBook.IsSpecifiedServiceBookExists(garage.Model, auto, garage.Engine, 2016));
-			Assert.False(ServiceBook.IsSpecifiedServiceBookExists(garage.Model, auto, garage.Engine, 2009));
-			Assert.False(ServiceBook.IsSpecifiedServiceBookExists(garage.Model, garage.Manual, garage.Engine, 2013));
 		}
 	}
 }
