@@ -73,6 +73,8 @@ namespace Stubs.SqlServer
 			s = Regex.Replace(s, @"@@ROWCOUNT\b", "changes()", RegexOptions.IgnoreCase);
 			s = Regex.Replace(s, @"@@DATEFIRST\b", "7", RegexOptions.IgnoreCase);
 			s = Regex.Replace(s, @"\b(ISNULL|SUBSTRING|COUNT_BIG)\s*\(", m => Renames[m.Groups[1].Value] + "(", RegexOptions.IgnoreCase);
+			// [a]]b] (a bracket escaped by doubling, as in LINQ to SQL's aliases of bracketed column names) becomes "a]b".
+			s = Regex.Replace(s, @"\[(?:[^\]]|\]\])*\]", m => m.Value.Contains("]]") ? "\"" + m.Value.Substring(1, m.Length - 2).Replace("]]", "]").Replace("\"", "\"\"") + "\"" : m.Value);
 			s = RewriteIfNotExists(s);
 			s = RewriteFunctions(s);
 			s = RewriteTop(s);
