@@ -934,7 +934,7 @@ public class Company : BaseEntity, INotifyPropertyChanging, INotifyPropertyChang
                 office.Schedule,
                 office.Site,
                 office.Email
-            }).OrderBy(gr => gr.Key.Priority).OrderByDescending(gr => gr.Key.CompanyId)
+            }).OrderBy(gr => gr.Key.Priority).ThenByDescending(gr => gr.Key.CompanyId)
             .Select(gr => new OfficeShort()
             {
                 Id = gr.Key.Id,
