@@ -969,7 +969,6 @@ namespace DataLayer
         /// </summary>
         public static byte UpdateMember(Member member)
         {
-            LinqHelper.Context.Members.InsertOnSubmit(member);
             LinqHelper.Context.SubmitChanges();
             return 1;
         }

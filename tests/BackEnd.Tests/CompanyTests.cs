@@ -14,7 +14,7 @@ namespace BackEnd.Tests
 			return entity;
 		}
 
-		private static void Setting(string key, string value)
+		internal static void Setting(string key, string value)
 		{
 			SiteConfiguration row = LinqHelper.Context.SiteConfigurations.SingleOrDefault(s => s.Key == key) ?? Add(new SiteConfiguration { Key = key, CacheTime = 0 });
 			row.Value = value;

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using DataLayer;
 using DataLayer.BusinessRules;
+using DataLayer.EntitiesBusiness;
 using Xunit;
 
 namespace BackEnd.Tests
@@ -50,6 +51,73 @@ namespace BackEnd.Tests
 			WebHost.BeginRequest(null);
 			var taken = Assert.Throws<ValidationInsertException>(() => Member.AddMember(NewMember("petrov", "other@example.com")));
 			Assert.Equal("Login must be unique." + Environment.NewLine, taken.Message);
+		}
+	}
+
+	public class MemberAccountTests : Hosted
+	{
+		private static Member Register(string login, int? type = null)
+		{
+			var city = new City { Title = "Гомель" };
+			LinqHelper.Context.Cities.InsertOnSubmit(city);
+			LinqHelper.Context.SubmitChanges();
+			var member = new Member { Login = login, Email = login + "@example.com", Password = "secret", City_ID = city.Id, ActivationKey = "key-" + login, Type_ID = type };
+			Member.AddMember(member);
+			return member;
+		}
+
+		[Fact]
+		public void Member_IsUpdatedLookedUpAndSignedIn()
+		{
+			CompanyTests.Setting("ActivationPeriod", "24");
+			Member member = Register("sidorov");
+			var brand = new CarBrand { Title = "Skoda" };
+			LinqHelper.Context.CarBrands.InsertOnSubmit(brand);
+			LinqHelper.Context.Albums.InsertOnSubmit(new Album { Name = "Поездки", User_ID = member.Id });
+			LinqHelper.Context.SubmitChanges();
+
+			WebHost.BeginRequest(null);
+			member = Member.GetMemberByLogin("sidorov");
+			member.Name = "Пётр Сидоров";
+			member.Avatar = "me.png";
+			member.CarBrands.Add(CarBrand.GetCarBrandByID(brand.Id));
+			Assert.Equal(1, Member.UpdateMember(member));
+			Member.ActivateAcount("sidorov", "key-sidorov");
+
+			WebHost.BeginRequest("sidorov");
+			Member current = Member.CurrentUser;
+			Assert.Equal(new object[] { "Пётр Сидоров", true, true, "/upload/contents/290/me.png", "Skoda" },
+				new object[] { current.Name, current.Status, current.ActivationKeyConfirmed, current.AvatarUrl, current.CarBrands.Single().Title });
+			Assert.Equal(member.Id, Member.GetMemberByID(member.Id).Id);
+			Assert.Equal("sidorov", Member.GetLoginByID(member.Id));
+			Assert.True(Member.IsExist(member.Id));
+			Assert.False(Member.IsExist(member.Id + 1000));
+			Assert.Equal("sidorov", Member.GetMemberByAlbum(LinqHelper.Context.Albums.Single(a => a.User_ID == member.Id).Id.ToString()).Login);
+			Assert.Null(Member.GetMemberByAlbum(""));
+			current.CarBrands.Remove(current.CarBrands.Single());
+			Member.UpdateMember(current);
+
+			WebHost.BeginRequest("sidorov");
+			Assert.Empty(Member.CurrentUser.CarBrands);
+			WebHost.BeginRequest(null);
+			Assert.Null(Member.CurrentUser);
+		}
+
+		[Fact]
+		public void Registration_NeedsStatusFalse_ActivationExpires_AccountTypeFollowsType()
+		{
+			CompanyTests.Setting("ActivationPeriod", "-1");
+			var active = new Member { Login = "active", Email = "a@example.com", Password = "p", City_ID = 1, ActivationKey = "k", Status = true };
+			Assert.Equal("Status должно равняться False" + Environment.NewLine, Assert.Throws<ValidationInsertException>(() => Member.AddMember(active)).Message);
+
+			WebHost.BeginRequest(null);
+			Register("late");
+			Assert.Equal("Период активации истек", Assert.Throws<Exception>(() => Member.ActivateAcount("late", "key-late")).Message);
+			Assert.False(Member.GetMemberByLogin("late").Status.GetValueOrDefault());
+
+			Assert.Equal(MemberType.Default, Register("plain").MemberAccountType);
+			Assert.Equal(MemberType.Default, Register("basic", 1717).MemberAccountType);
+			Assert.Equal(MemberType.Pro, Register("pro", 1718).MemberAccountType);
 		}
 	}
 }
