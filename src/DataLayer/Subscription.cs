@@ -29,18 +29,18 @@ namespace DataLayer
             // The count and the page are two separate queries, each reading DateTime.Now on its
             // own, so a row that falls due between them can make totalCount and the list disagree
             // by that row.
-            totalCount = LinqHelper.Context.Subscriptions.Where(t => t.SubscriptionSended != true && t.SubscribeDate <= DateTime.Now).Count();
+            totalCount = LinqHelper.Context.Subscriptions.Where(t => (t.SubscriptionSended == null || t.SubscriptionSended == false) && t.SubscribeDate <= DateTime.Now).Count();
             // No ordering is applied before Take, so which due mailings come back when more than
             // count are due is up to the database. A count of zero returns an empty list while
             // totalCount still reports the full number.
-            return LinqHelper.Context.Subscriptions.Where(t => t.SubscriptionSended != true && t.SubscribeDate <= DateTime.Now).Take(count).ToList();
+            return LinqHelper.Context.Subscriptions.Where(t => (t.SubscriptionSended == null || t.SubscriptionSended == false) && t.SubscribeDate <= DateTime.Now).Take(count).ToList();
         }
         /// <summary>
         /// Same filter as the paged overload, but every due mailing is loaded at once.
         /// </summary>
         public static List<Subscription> GetSubscriptionQueue()
         {
-            return LinqHelper.Context.Subscriptions.Where(t => t.SubscriptionSended != true && t.SubscribeDate <= DateTime.Now).ToList();
+            return LinqHelper.Context.Subscriptions.Where(t => (t.SubscriptionSended == null || t.SubscriptionSended == false) && t.SubscribeDate <= DateTime.Now).ToList();
         }
         /// <summary>
         /// Exposes the linked news items as a list of NewsArticle while the link rows are kept in
