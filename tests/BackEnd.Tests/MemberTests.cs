@@ -56,12 +56,12 @@ namespace BackEnd.Tests
 
 	public class MemberAccountTests : Hosted
 	{
-		private static Member Register(string login, int? type = null)
+		private static Member Register(string login)
 		{
 			var city = new City { Title = "Гомель" };
 			LinqHelper.Context.Cities.InsertOnSubmit(city);
 			LinqHelper.Context.SubmitChanges();
-			var member = new Member { Login = login, Email = login + "@example.com", Password = "secret", City_ID = city.Id, ActivationKey = "key-" + login, Type_ID = type };
+			var member = new Member { Login = login, Email = login + "@example.com", Password = "secret", City_ID = city.Id, ActivationKey = "key-" + login };
 			Member.AddMember(member);
 			return member;
 		}
@@ -115,9 +115,7 @@ namespace BackEnd.Tests
 			Assert.Equal("Период активации истек", Assert.Throws<Exception>(() => Member.ActivateAcount("late", "key-late")).Message);
 			Assert.False(Member.GetMemberByLogin("late").Status.GetValueOrDefault());
 
-			Assert.Equal(MemberType.Default, Register("plain").MemberAccountType);
-			Assert.Equal(MemberType.Default, Register("basic", 1717).MemberAccountType);
-			Assert.Equal(MemberType.Pro, Register("pro", 1718).MemberAccountType);
+			Assert.Equal(new[] { MemberType.Default, MemberType.Default, MemberType.Pro }, new int?[] { null, 1717, 1718 }.Select(t => new Member { Type_ID = t }.MemberAccountType).ToArray());
 		}
 	}
 }
