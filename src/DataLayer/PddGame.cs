@@ -422,7 +422,7 @@ namespace DataLayer
 	    /// <summary>
 	    /// Requires StartDate; reading Value throws InvalidOperationException when it is null.
 	    /// </summary>
-	    public bool IsEndedCompetition => StartDate.Value.AddMinutes(PddConfig.Competition.Duration) > DateTime.Now;
+	    public bool IsEndedCompetition => StartDate.Value.AddMinutes(PddConfig.Competition.Duration) <= DateTime.Now;
 
 	    /// <summary>
 	    /// False when StartDate is null, so this is usable before a start time is set.
