@@ -196,7 +196,7 @@ public class PddTraining
             stat.TotalTrainingPoints = stat.TotalTrainingPoints + score;
             stat.Rating = stat.Rating + score;
 
-            stat.CashBox = stat.CashBox + score;
+            stat.CashBox = (stat.CashBox ?? 0) + score;
 
             // Integer percent, truncated. Divides by TotalQuestions, which this method does not
             // increase, so a zero value throws.

@@ -872,11 +872,10 @@ namespace DataLayer
 			// share that number, two rows match and SingleOrDefault throws.
 			var stat =
 				LinqHelper.Context.PddStatistics.Where(t => t.User_ID == memberId || t.Company_ID == memberId).SingleOrDefault();
-			// CashBox is never initialised by GetByUser or GetByCompany, so it starts as NULL.
-			// Lifted addition then leaves it NULL: null + 100 is null. A fresh record's wallet
-			// stays empty until CashBox is set directly. If no row matches memberId,
-			// SingleOrDefault returns null and this line throws NullReferenceException.
-			stat.CashBox = stat.CashBox + sum;
+			// CashBox is never initialised by GetByUser or GetByCompany, so it starts as NULL and
+			// is then treated as 0. If no row matches memberId, SingleOrDefault returns null and
+			// this line throws NullReferenceException.
+			stat.CashBox = (stat.CashBox ?? 0) + sum;
 			LinqHelper.Context.SubmitChanges();
 		}
 
@@ -888,9 +887,9 @@ namespace DataLayer
 		{
 			var stat =
 				LinqHelper.Context.PddStatistics.Where(t => t.User_ID == memberId || t.Company_ID == memberId).SingleOrDefault();
-			// Same null rule as CashBack: a NULL CashBox stays NULL after subtraction, and a
-			// missing row throws before this line.
-			stat.CashBox = stat.CashBox - sum;
+			// Same null rule as CashBack: a NULL CashBox counts as 0, and a missing row throws
+			// here.
+			stat.CashBox = (stat.CashBox ?? 0) - sum;
 			LinqHelper.Context.SubmitChanges();
 		}
 

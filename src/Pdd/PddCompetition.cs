@@ -359,7 +359,7 @@ namespace Pdd
 				int points = GetUserPoints(game.Id, user.Id);
 				statistic.TotalCompetitionsPoints = statistic.TotalCompetitionsPoints + points;
 				statistic.Rating += points;
-				statistic.CashBox += points;
+				statistic.CashBox = (statistic.CashBox ?? 0) + points;
 				// This must come after the average on line 311, which needs the old
 				// TotalCompetitionQuestions.
 				statistic.TotalCompetitionQuestions += questionCount;
