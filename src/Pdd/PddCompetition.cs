@@ -322,8 +322,8 @@ namespace Pdd
 		{
 			List<PddGame.CompetitionResult> customerTotals = PddGame.GetcompetitionResults(gameId);
 
-			PddGame.CompetitionResult customerTotal = customerTotals.Where(t => t.User.Id == userId).SingleOrDefault();
-			if (customerTotal == null) return 0;
+			PddGame.CompetitionResult customerTotal = customerTotals.Where(t => t.User != null && t.User.Id == userId).SingleOrDefault();
+			if (customerTotal == null || customerTotal.Place == 0) return 0;
 			else return (int)(PddConfig.Competition.NormalizingFactor * ((double)customerTotals.Count / (double)customerTotal.Place));
 		}
 
@@ -332,8 +332,8 @@ namespace Pdd
 			List<PddGame.CompetitionResult> customerTotals = PddGame.GetcompetitionResults(gameId);
 
 			// SingleOrDefault throws if this company appears in more than one result row.
-			PddGame.CompetitionResult customerTotal = customerTotals.Where(t => t.Company.Id == companyId).SingleOrDefault();
-			if (customerTotal == null) return 0;
+			PddGame.CompetitionResult customerTotal = customerTotals.Where(t => t.Company != null && t.Company.Id == companyId).SingleOrDefault();
+			if (customerTotal == null || customerTotal.Place == 0) return 0;
 			else return (int)(PddConfig.Competition.NormalizingFactor * ((double)customerTotals.Count / (double)customerTotal.Place));
 		}
 
