@@ -55,8 +55,18 @@ namespace Stubs.SqlServer
 	public sealed class SqlServerStandInConnection : DbConnection
 	{
 		private SharedDatabase shared;
+		private string connectionString = "";
 
-		public override string ConnectionString { get; set; } = "";
+		/// <summary>
+		/// As set, with MultipleActiveResultSets=True added unless it says otherwise: a command reads its results in full
+		/// when it runs, so readers may overlap; told so, LINQ to SQL does not copy an open reader into a DataTable, whose
+		/// getters want the exact CLR type SQL Server would give a column or expression (which SQLite does not tell).
+		/// </summary>
+		public override string ConnectionString
+		{
+			get { return connectionString.Length == 0 || connectionString.IndexOf("MultipleActiveResultSets", StringComparison.OrdinalIgnoreCase) >= 0 ? connectionString : connectionString.TrimEnd(';') + ";MultipleActiveResultSets=True"; }
+			set { connectionString = value ?? ""; }
+		}
 		public override string Database => "main";
 		public override string DataSource => SharedDatabase.FileOf(ConnectionString);
 		public override string ServerVersion => "10.50.1600";
@@ -148,6 +158,9 @@ namespace Stubs.SqlServer
 		static SharedDatabase()
 		{
 			SqliteFunction.RegisterFunction(typeof(SqlServerLike));
+			SqliteFunction.RegisterFunction(typeof(SqlServerLower));
+			SqliteFunction.RegisterFunction(typeof(SqlServerUpper));
+			SqliteFunction.RegisterFunction(typeof(SqlServerCollation));
 		}
 
 		private SharedDatabase(string connectionString)
@@ -253,6 +266,39 @@ namespace Stubs.SqlServer
 					sb.Append(Regex.Escape(c.ToString()));
 			}
 			return new Regex(sb.Append('$').ToString(), RegexOptions.IgnoreCase | RegexOptions.CultureInvariant | RegexOptions.Singleline);
+		}
+	}
+
+	/// <summary>LOWER as SQL Server has it, for every letter (SQLite's own changes ASCII letters only).</summary>
+	[SqliteFunction(Name = "lower", Arguments = 1, FuncType = FunctionType.Scalar)]
+	internal sealed class SqlServerLower : SqliteFunction
+	{
+		public override object Invoke(object[] args)
+		{
+			return args[0] is DBNull ? args[0] : Convert.ToString(args[0], CultureInfo.InvariantCulture).ToLowerInvariant();
+		}
+	}
+
+	/// <summary>UPPER as SQL Server has it, for every letter.</summary>
+	[SqliteFunction(Name = "upper", Arguments = 1, FuncType = FunctionType.Scalar)]
+	internal sealed class SqlServerUpper : SqliteFunction
+	{
+		public override object Invoke(object[] args)
+		{
+			return args[0] is DBNull ? args[0] : Convert.ToString(args[0], CultureInfo.InvariantCulture).ToUpperInvariant();
+		}
+	}
+
+	/// <summary>
+	/// Text order of SQL Server's case-insensitive collations (the site's Cyrillic_General_CI_AS): case ignored, the letters of
+	/// every alphabet in their order. The translator puts it on ORDER BY (TSqlBatch.CollateOrderBy).
+	/// </summary>
+	[SqliteFunction(Name = "SQLSERVER", FuncType = FunctionType.Collation)]
+	internal sealed class SqlServerCollation : SqliteFunction
+	{
+		public override int Compare(string param1, string param2)
+		{
+			return string.Compare(param1, param2, CultureInfo.InvariantCulture, CompareOptions.IgnoreCase);
 		}
 	}
 }

@@ -21,6 +21,8 @@ namespace Stubs.SqlServer
 		private static readonly Regex Top = new Regex(@"\bSELECT(\s+DISTINCT)?\s+TOP\s*(?:\(([^()]+)\)|(\d+|@\w+))", RegexOptions.IgnoreCase);
 		private static readonly Regex Parameter = new Regex(@"@\w+");
 		private static readonly Regex Comma = new Regex(","), Pipes = new Regex(@"\|\|");
+		private static readonly Regex OrderBy = new Regex(@"\bORDER\s+BY\b", RegexOptions.IgnoreCase), OrderByEnd = new Regex(@"\G(?:LIMIT|OFFSET|UNION|FOR|OPTION)\b", RegexOptions.IgnoreCase);
+		private static readonly Regex EscapedBracketName = new Regex(@"\[((?:[^\]]|\]\])*\]\](?:[^\]]|\]\])*)\]");
 		private static readonly string[] StringFunctions = { "SUBSTR", "LOWER", "UPPER", "LTRIM", "RTRIM", "TRIM", "REPLACE" };
 		private static readonly Dictionary<string, string> Renames = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
 		{
@@ -69,6 +71,8 @@ namespace Stubs.SqlServer
 		public string Translate(string statement, Func<string, bool> isString)
 		{
 			string s = Regex.Replace(statement, @"\[dbo\]\.|\bdbo\.|\bWITH\s*\(\s*NOLOCK\s*\)", "", RegexOptions.IgnoreCase);
+			// [a]]b] (']]' escapes ']' inside a bracketed name, as in LINQ to SQL's aliases of "[Name]" columns) becomes "a]b".
+			s = EscapedBracketName.Replace(s, m => "\"" + m.Groups[1].Value.Replace("]]", "]").Replace("\"", "\"\"") + "\"");
 			s = Regex.Replace(s, @"@@IDENTITY\b", "last_insert_rowid()", RegexOptions.IgnoreCase);
 			s = Regex.Replace(s, @"@@ROWCOUNT\b", "changes()", RegexOptions.IgnoreCase);
 			s = Regex.Replace(s, @"@@DATEFIRST\b", "7", RegexOptions.IgnoreCase);
@@ -77,7 +81,30 @@ namespace Stubs.SqlServer
 			s = RewriteFunctions(s);
 			s = RewriteTop(s);
 			s = Regex.Replace(s, @"\bOFFSET\s+(\S+)\s+ROWS?(?:\s+FETCH\s+(?:NEXT|FIRST)\s+(\S+)\s+ROWS?\s+ONLY)?", m => "LIMIT " + (m.Groups[2].Success ? m.Groups[2].Value : "-1") + " OFFSET " + m.Groups[1].Value, RegexOptions.IgnoreCase);
+			s = CollateOrderBy(s);
 			return RewriteConcatenation(s, isString);
+		}
+
+		/// <summary>
+		/// ORDER BY a, b DESC becomes ORDER BY a COLLATE SQLSERVER, b COLLATE SQLSERVER DESC, so that text sorts as in SQL
+		/// Server's case-insensitive collations (SqlServerCollation; a collation does not touch numbers).
+		/// </summary>
+		private static string CollateOrderBy(string s)
+		{
+			for (Match m = OrderBy.Match(s); m.Success; m = OrderBy.Match(s, m.Index + m.Length))
+			{
+				int start = m.Index + m.Length, end = start;
+				for (int depth = 0; end < s.Length; end++)
+				{
+					depth += s[end] == '(' ? 1 : s[end] == ')' ? -1 : 0;
+					if (depth < 0 || depth == 0 && (s[end] == ';' || char.IsWhiteSpace(s[end - 1]) && OrderByEnd.IsMatch(s, end)))
+						break;
+				}
+				IEnumerable<string> items = SplitTop(s.Substring(start, end - start), Comma).Select(item =>
+					Regex.Replace(item.Trim(), @"^(?!.*\bCOLLATE\b)(.*?)(\s+(?:ASC|DESC))?$", "$1 COLLATE SQLSERVER$2", RegexOptions.IgnoreCase | RegexOptions.Singleline));
+				s = s.Substring(0, start) + " " + string.Join(", ", items) + (end < s.Length && s[end] != ')' ? " " : "") + s.Substring(end);
+			}
+			return s;
 		}
 
 		/// <summary>IF NOT EXISTS (query) INSERT INTO t [(columns)] VALUES (values) becomes INSERT INTO t [(columns)] SELECT values WHERE NOT EXISTS (query).</summary>
