@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 using System.Security.Principal;
+using System.Threading;
 using System.Web;
 using System.Web.Hosting;
 using System.Web.SessionState;
@@ -57,6 +58,8 @@ public static class WebHost
 	{
 		var context = new HttpContext(new SimpleWorkerRequest("default.aspx", "", TextWriter.Null));
 		context.User = new GenericPrincipal(new GenericIdentity(login ?? ""), new string[0]);
+		// ASP.NET runs a request's code with the request's user as the thread's principal too.
+		Thread.CurrentPrincipal = context.User;
 		SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer(Guid.NewGuid().ToString(),
 			new SessionStateItemCollection(), new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
 		HttpContext.Current = context;
