@@ -1036,7 +1036,7 @@ public class PhotoGallery : BaseEntity, INotifyPropertyChanging, INotifyProperty
         LinqHelper.Context.Albums.InsertOnSubmit(album);
         LinqHelper.Context.SubmitChanges();
         //Создать папку
-        System.IO.Directory.CreateDirectory(HttpContext.Current.Server.MapPath(Config.userImagesGlobal + Config.userPhotoAlbums) + "\\" + album.Id.ToString());
+        System.IO.Directory.CreateDirectory(System.IO.Path.Combine(HttpContext.Current.Server.MapPath(Config.userImagesGlobal + Config.userPhotoAlbums), album.Id.ToString()));
     }
 
     /// <summary>
