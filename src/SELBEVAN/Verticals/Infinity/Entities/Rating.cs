@@ -563,7 +563,7 @@ namespace SELBEVAN.Verticals.Infinity.Entities
 						 .Select(a => new
 						 {
 							 rat = a.Average(q => q.rating.Value),
-							 artId = a.Count() > 0 ? a.ToList()[0].rating.ArticleID : -1
+							 artId = a.Key.ArticleID
 						 })
 						 .OrderByDescending(q => q.rat);
 			// Skip and Take are applied to groups already ordered by average score, so skipFromTop
@@ -588,7 +588,7 @@ namespace SELBEVAN.Verticals.Infinity.Entities
 						  .Select(v => new
 						  {
 							  count = v.Count(),
-							  id = v.ToList()[0].vewcount.ArticleId
+							  id = v.Key.ArticleId
 						  })
 						 .OrderByDescending(v => v.count);
 
