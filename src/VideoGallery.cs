@@ -483,7 +483,8 @@ public class VideoGallery : INotifyPropertyChanging, INotifyPropertyChanged
     /// </summary>
     public static VideoGallery CreateYouTube(Member member, string name, string description, string youTubeCode)
     {
-        // YouTube clips need no conversion, so they are stored as already processed. GetVideoAlbum
+        // YouTube clips need no conversion, so they are stored as already processed, without error
+        // (every list asks for IsProcessError == false, and NULL never matches). GetVideoAlbum
         // is called with true and receives the member's video album.
         var c = new VideoGallery
                     {
@@ -494,6 +495,7 @@ public class VideoGallery : INotifyPropertyChanging, INotifyPropertyChanged
                         IsYoutube = true,
                         YoutubeCode = youTubeCode,
                         IsProcessed = true,
+                        IsProcessError = false,
                     };
         LinqHelper.Context.VideoGalleries.InsertOnSubmit(c);
         LinqHelper.Context.SubmitChanges();
@@ -511,6 +513,7 @@ public class VideoGallery : INotifyPropertyChanging, INotifyPropertyChanged
             IsYoutube = true,
             YoutubeCode = youTubeCode,
             IsProcessed = true,
+            IsProcessError = false,
         };
         LinqHelper.Context.VideoGalleries.InsertOnSubmit(c);
         LinqHelper.Context.SubmitChanges();
@@ -875,9 +878,9 @@ public class VideoGallery : INotifyPropertyChanging, INotifyPropertyChanged
     /// </summary>
     public void UpdateView()
     {
-        // Increments in memory and saves straight away. Concurrent viewers read and write the same
-        // value independently.
-        this.ViewCount++;
+        // Increments in memory and saves straight away; a NULL count (a new video) starts from 0.
+        // Concurrent viewers read and write the same value independently.
+        this.ViewCount = this.ViewCount.GetValueOrDefault() + 1;
         LinqHelper.Context.SubmitChanges();
     }
 
@@ -931,10 +934,10 @@ public class VideoGallery : INotifyPropertyChanging, INotifyPropertyChanged
         // call does nothing.
         if (IsProcessError != null && (bool)IsProcessError && Id > 0)
         {
-            // The Tag rows reached through this video's links are deleted before the video itself,
-            // all in one SubmitChanges.
+            // This video's tag links (not the Tag rows, which other photos and videos share) are
+            // deleted before the video itself, all in one SubmitChanges.
             if (this.Tags.Count > 0)
-                LinqHelper.Context.Tags.DeleteAllOnSubmit(this.Tags.Select(x => x));
+                LinqHelper.Context.VideoGalleryToTags.DeleteAllOnSubmit(this.VideoGalleryToTags.ToList());
             LinqHelper.Context.VideoGalleries.DeleteOnSubmit(this);
             LinqHelper.Context.SubmitChanges();
         }
