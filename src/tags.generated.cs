@@ -109,8 +109,8 @@ public class Tags : BaseEntity
             // differ only in case.
             Tag tag = LinqHelper.Context.Tags.ForFrontEnd().SingleOrDefault(t => t.Name.ToLower() == item.ToLower() && t.ContentType == c_type);
 
-            // A name repeated in the input is inserted only once; the repeat is not added to the
-            // result list a second time.
+            // A name repeated in the input is inserted only once; the repeat, of a new or of a stored
+            // tag, is not added to the result list a second time.
             if (tag == null && new_tags.Count(x => x.Name.ToLower() == item.Trim().ToLower() && x.ContentType == c_type) == 0)
             {
                 tag = new Tag();
@@ -120,7 +120,7 @@ public class Tags : BaseEntity
                 LinqHelper.Context.Tags.InsertOnSubmit(tag);
             }
 
-            if (tag != null)
+            if (tag != null && !new_tags.Contains(tag))
                 new_tags.Add(tag);
 
         }
