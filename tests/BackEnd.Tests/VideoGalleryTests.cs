@@ -148,6 +148,8 @@ namespace BackEnd.Tests
 			Assert.Equal(new[] { "Салон", "Город" }, Titles(VideoGallery.GetItems("comments", null, 5, 0)));
 			Assert.Equal(new[] { "Город", "Дорога" }, Titles(VideoGallery.GetItems("user", ivan.Id.ToString(), 5, 0)));
 			Assert.Equal(new[] { "Салон" }, Titles(VideoGallery.GetItems("company", firm.Id.ToString(), 5, 0)));
+			Assert.Equal(new[] { "Дорога" }, Titles(VideoGallery.GetItems("search", "дорогой", 5, 0)));
+			Assert.Equal(1, VideoGallery.GetItemsCount("search", "дороги"));
 			Assert.Equal(new[] { 3, 3, 2, 2, 2, 1 }, new[] { "latest", "views", "rating", "comments", "user", "company" }
 				.Select(type => VideoGallery.GetItemsCount(type, type == "user" ? ivan.Id.ToString() : firm.Id.ToString())).ToArray());
 			Assert.Equal(new[] { "Салон" }, Titles(VideoGallery.GetTopTheLastVideos(1)));
