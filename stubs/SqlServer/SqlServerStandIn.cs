@@ -89,12 +89,6 @@ namespace Stubs.SqlServer
 			}
 		}
 
-		/// <summary>Closes the shared SQLite connections (e.g. before a database file is deleted); the next Open reopens.</summary>
-		public static void ClearAllPools()
-		{
-			SharedDatabase.CloseAll();
-		}
-
 		public override void Open()
 		{
 			shared = shared ?? SharedDatabase.For(ConnectionString);
@@ -194,16 +188,6 @@ namespace Stubs.SqlServer
 				if (!All.TryGetValue(key, out shared))
 					All[key] = shared = new SharedDatabase(connectionString);
 				return shared;
-			}
-		}
-
-		public static void CloseAll()
-		{
-			lock (All)
-			{
-				foreach (SharedDatabase shared in All.Values)
-					shared.Connection.Dispose();
-				All.Clear();
 			}
 		}
 

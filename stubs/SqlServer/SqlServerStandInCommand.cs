@@ -18,8 +18,6 @@ namespace Stubs.SqlServer
 	{
 		private static readonly Regex Exec = new Regex(@"^EXEC(?:UTE)?\s+(?:@\w+\s*=\s*)?([\w.\[\]]+)\s*(.*)$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
 		private static readonly Regex Comma = new Regex(",");
-		private static readonly Regex Aggregate = new Regex(@"\b(?:SUM|AVG|MIN|MAX)\s*\(\s*\[(\w+)\]\.\[([^\]]+)\]\s*\)\s+AS\s+\[([^\]]+)\]", RegexOptions.IgnoreCase);
-		private static readonly Regex Selected = new Regex(@"\[\w+\]\.\[([^\]]+)\]\s+AS\s+\[([^\]]+)\]", RegexOptions.IgnoreCase);
 		private static readonly bool Trace = Environment.GetEnvironmentVariable("STUBS_SQL_TRACE") == "1";
 		private readonly SqlServerStandInParameterCollection parameters = new SqlServerStandInParameterCollection();
 
@@ -112,7 +110,7 @@ namespace Stubs.SqlServer
 						bool write = Regex.IsMatch(statement, @"^(INSERT|UPDATE|DELETE)\b", RegexOptions.IgnoreCase);
 						long before = write ? TotalChanges(shared) : 0;
 						using (SqliteDataReader result = command.ExecuteReader())
-							reader.Add(result, write ? (Func<long>)(() => TotalChanges(shared) - before) : null, DecimalAggregates(shared, translated));
+							reader.Add(result, write ? (Func<long>)(() => TotalChanges(shared) - before) : null);
 					}
 					catch (SqliteException e)
 					{
@@ -120,34 +118,6 @@ namespace Stubs.SqlServer
 					}
 				}
 			}
-		}
-
-		/// <summary>
-		/// The result columns SQL Server types as decimal where SQLite declares no type: an aggregate (SUM, AVG, MIN,
-		/// MAX) of a DECIMAL or NUMERIC column of a table or view, and the columns selecting it from a subquery.
-		/// </summary>
-		private static HashSet<string> DecimalAggregates(SharedDatabase shared, string sql)
-		{
-			HashSet<string> names = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
-			foreach (Match m in Aggregate.Matches(sql))
-			{
-				Match table = Regex.Match(sql, @"\[(\w+)\]\s+AS\s+\[" + Regex.Escape(m.Groups[1].Value) + @"\]", RegexOptions.IgnoreCase);
-				if (!table.Success)
-					continue;
-				using (SqliteCommand info = new SqliteCommand("PRAGMA table_info([" + table.Groups[1].Value + "])", shared.Connection, shared.Transaction))
-				using (SqliteDataReader columns = info.ExecuteReader())
-					while (columns.Read())
-						if (columns.GetString(1) == m.Groups[2].Value && Regex.IsMatch(columns.GetString(2), @"^(DECIMAL|NUMERIC)\b", RegexOptions.IgnoreCase))
-							names.Add(m.Groups[3].Value);
-			}
-			for (int count = -1; names.Count > 0 && count != names.Count; )
-			{
-				count = names.Count;
-				foreach (Match m in Selected.Matches(sql))
-					if (names.Contains(m.Groups[1].Value))
-						names.Add(m.Groups[2].Value);
-			}
-			return names;
 		}
 
 		private static long TotalChanges(SharedDatabase shared)
@@ -262,7 +232,7 @@ namespace Stubs.SqlServer
 			this.closeWith = closeWith;
 		}
 
-		internal void Add(SqliteDataReader reader, Func<long> totalChanges, ICollection<string> decimals = null)
+		internal void Add(SqliteDataReader reader, Func<long> totalChanges)
 		{
 			do
 			{
@@ -293,13 +263,6 @@ namespace Stubs.SqlServer
 					r.Names[i] = reader.GetName(i);
 					r.TypeNames[i] = reader.GetDataTypeName(i) ?? "";
 					r.Types[i] = r.Types[i] ?? reader.GetFieldType(i);
-					// An aggregate of a decimal column reads as decimal, as SQL Server gives it (a buffered reader casts strictly).
-					if (r.TypeNames[i].Length == 0 && decimals != null && decimals.Contains(r.Names[i]) && r.Rows.All(v => v[i] is DBNull || v[i] is long || v[i] is double))
-					{
-						r.Types[i] = typeof(decimal);
-						foreach (object[] values in r.Rows)
-							values[i] = values[i] is DBNull ? values[i] : Convert.ToDecimal(values[i], CultureInfo.InvariantCulture);
-					}
 					// An integer expression without declared type (COUNT(*), CASE ... THEN 1) reads as Int32, as SQL Server gives it.
 					if (r.TypeNames[i].Length == 0 && r.Types[i] == typeof(long) && r.Rows.All(v => !(v[i] is long) || (long)v[i] == (int)(long)v[i]))
 					{
