@@ -76,28 +76,28 @@ namespace Quantumart.QPublishing.Database
 			DateTime now = DateTime.Now;
 			using (DbConnection connection = Open())
 			{
-				object status = Scalar(connection, "SELECT STATUS_TYPE_ID FROM STATUS_TYPE WHERE SITE_ID = @p0 AND STATUS_TYPE_NAME = @p1", siteId, statusName);
+				object status = Sql.Scalar(connection, "SELECT STATUS_TYPE_ID FROM STATUS_TYPE WHERE SITE_ID = @p0 AND STATUS_TYPE_NAME = @p1", siteId, statusName);
 				if (status == null)
 					throw new ArgumentException("Status '" + statusName + "' is not defined for site " + siteId);
 				var system = new object[] { status, visible ? 1 : 0, archive ? 1 : 0, now, contentId };
 				string table = "CONTENT_" + contentId;
 				if (contentItemId == 0)
 				{
-					Execute(connection, "INSERT INTO CONTENT_ITEM (STATUS_TYPE_ID, VISIBLE, ARCHIVE, CREATED, MODIFIED, LAST_MODIFIED_BY, CONTENT_ID) VALUES (@p0, @p1, @p2, @p3, @p3, 1, @p4)", system);
-					contentItemId = Convert.ToInt32(Scalar(connection, "SELECT SCOPE_IDENTITY()"));
-					Execute(connection, "INSERT INTO " + table + " (CONTENT_ITEM_ID, STATUS_TYPE_ID, VISIBLE, ARCHIVE, CREATED, MODIFIED, LAST_MODIFIED_BY) VALUES (@p0, @p1, @p2, @p3, @p4, @p4, 1)", contentItemId, status, system[1], system[2], now);
+					Sql.Execute(connection, "INSERT INTO CONTENT_ITEM (STATUS_TYPE_ID, VISIBLE, ARCHIVE, CREATED, MODIFIED, LAST_MODIFIED_BY, CONTENT_ID) VALUES (@p0, @p1, @p2, @p3, @p3, 1, @p4)", system);
+					contentItemId = Convert.ToInt32(Sql.Scalar(connection, "SELECT SCOPE_IDENTITY()"));
+					Sql.Execute(connection, "INSERT INTO " + table + " (CONTENT_ITEM_ID, STATUS_TYPE_ID, VISIBLE, ARCHIVE, CREATED, MODIFIED, LAST_MODIFIED_BY) VALUES (@p0, @p1, @p2, @p3, @p4, @p4, 1)", contentItemId, status, system[1], system[2], now);
 				}
 				else
 				{
 					system[4] = contentItemId;
-					if (Execute(connection, "UPDATE CONTENT_ITEM SET STATUS_TYPE_ID = @p0, VISIBLE = @p1, ARCHIVE = @p2, MODIFIED = @p3 WHERE CONTENT_ITEM_ID = @p4", system) == 0)
+					if (Sql.Execute(connection, "UPDATE CONTENT_ITEM SET STATUS_TYPE_ID = @p0, VISIBLE = @p1, ARCHIVE = @p2, MODIFIED = @p3 WHERE CONTENT_ITEM_ID = @p4", system) == 0)
 						throw new ArgumentException("Content item " + contentItemId + " does not exist");
-					Execute(connection, "UPDATE " + table + " SET STATUS_TYPE_ID = @p0, VISIBLE = @p1, ARCHIVE = @p2, MODIFIED = @p3 WHERE CONTENT_ITEM_ID = @p4", system);
+					Sql.Execute(connection, "UPDATE " + table + " SET STATUS_TYPE_ID = @p0, VISIBLE = @p1, ARCHIVE = @p2, MODIFIED = @p3 WHERE CONTENT_ITEM_ID = @p4", system);
 				}
 
 				var columns = new List<string>();
 				var arguments = new List<object> { contentItemId };
-				foreach (object[] attribute in Rows(connection, "SELECT ATTRIBUTE_ID, ATTRIBUTE_NAME, ATTRIBUTE_TYPE FROM CONTENT_ATTRIBUTE WHERE CONTENT_ID = @p0", contentId))
+				foreach (object[] attribute in Sql.Rows(connection, "SELECT ATTRIBUTE_ID, ATTRIBUTE_NAME, ATTRIBUTE_TYPE FROM CONTENT_ATTRIBUTE WHERE CONTENT_ID = @p0", contentId))
 				{
 					string key = "field_" + attribute[0];
 					if (values != null && values.ContainsKey(key))
@@ -109,7 +109,7 @@ namespace Quantumart.QPublishing.Database
 					columns.Add("[" + attribute[1] + "] = @p" + (arguments.Count - 1));
 				}
 				if (columns.Count > 0)
-					Execute(connection, "UPDATE " + table + " SET " + string.Join(", ", columns) + " WHERE CONTENT_ITEM_ID = @p0", arguments.ToArray());
+					Sql.Execute(connection, "UPDATE " + table + " SET " + string.Join(", ", columns) + " WHERE CONTENT_ITEM_ID = @p0", arguments.ToArray());
 			}
 			modified = now;
 			return contentItemId;
@@ -118,7 +118,7 @@ namespace Quantumart.QPublishing.Database
 		public void ProcessData(string sql)
 		{
 			using (DbConnection connection = Open())
-				Execute(connection, sql);
+				Sql.Execute(connection, sql);
 		}
 
 		private static object FieldValue(object value, string attributeType)
@@ -146,7 +146,7 @@ namespace Quantumart.QPublishing.Database
 		private string SiteValue(int siteId, string column)
 		{
 			using (DbConnection connection = Open())
-				return (string)Scalar(connection, "SELECT " + column + " FROM SITE WHERE SITE_ID = @p0", siteId);
+				return (string)Sql.Scalar(connection, "SELECT " + column + " FROM SITE WHERE SITE_ID = @p0", siteId);
 		}
 
 		/// <summary>
@@ -156,55 +156,11 @@ namespace Quantumart.QPublishing.Database
 		{
 			using (DbConnection connection = Open())
 			{
-				List<object[]> rows = Rows(connection, "SELECT CONTENT_ID, SUBFOLDER FROM CONTENT_ATTRIBUTE WHERE ATTRIBUTE_ID = @p0", fieldId);
+				List<object[]> rows = Sql.Rows(connection, "SELECT CONTENT_ID, SUBFOLDER FROM CONTENT_ATTRIBUTE WHERE ATTRIBUTE_ID = @p0", fieldId);
 				if (rows.Count == 0)
 					throw new ArgumentException("Attribute " + fieldId + " does not exist");
 				return rows[0];
 			}
-		}
-
-		private static DbCommand Command(DbConnection connection, string sql, object[] arguments)
-		{
-			DbCommand command = connection.CreateCommand();
-			command.CommandText = sql;
-			for (int i = 0; i < arguments.Length; i++)
-			{
-				DbParameter parameter = command.CreateParameter();
-				parameter.ParameterName = "@p" + i;
-				parameter.Value = arguments[i] ?? DBNull.Value;
-				command.Parameters.Add(parameter);
-			}
-			return command;
-		}
-
-		private static int Execute(DbConnection connection, string sql, params object[] arguments)
-		{
-			using (DbCommand command = Command(connection, sql, arguments))
-				return command.ExecuteNonQuery();
-		}
-
-		private static object Scalar(DbConnection connection, string sql, params object[] arguments)
-		{
-			using (DbCommand command = Command(connection, sql, arguments))
-			{
-				object value = command.ExecuteScalar();
-				return value == DBNull.Value ? null : value;
-			}
-		}
-
-		private static List<object[]> Rows(DbConnection connection, string sql, params object[] arguments)
-		{
-			var rows = new List<object[]>();
-			using (DbCommand command = Command(connection, sql, arguments))
-			using (DbDataReader reader = command.ExecuteReader())
-				while (reader.Read())
-				{
-					var row = new object[reader.FieldCount];
-					for (int i = 0; i < row.Length; i++)
-						row[i] = reader.IsDBNull(i) ? null : reader.GetValue(i);
-					rows.Add(row);
-				}
-			return rows;
 		}
 	}
 

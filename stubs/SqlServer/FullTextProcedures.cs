@@ -75,7 +75,7 @@ namespace Stubs.SqlServer
 
 			Dictionary<int, List<string>> texts = new Dictionary<int, List<string>>();
 			List<string> columns = tagsOnly ? new List<string>() : IndexedColumns(connection, table);
-			foreach (object[] row in Rows(connection, "SELECT CONTENT_ITEM_ID" + string.Join("", columns.Select(n => ", [" + n + "]"))
+			foreach (object[] row in Sql.Rows(connection, "SELECT CONTENT_ITEM_ID" + string.Join("", columns.Select(n => ", [" + n + "]"))
 				+ " FROM " + table + (processedOnly ? " WHERE [" + ProcessedColumn + "] = 1" : "")))
 			{
 				int id = Convert.ToInt32(row[0], CultureInfo.InvariantCulture);
@@ -85,7 +85,7 @@ namespace Stubs.SqlServer
 			if (tags)
 			{
 				List<string> tagColumns = IndexedColumns(connection, "CONTENT_" + TagContent);
-				foreach (object[] row in Rows(connection, "SELECT l.ITEM_ID" + string.Join("", tagColumns.Select(n => ", t.[" + n + "]"))
+				foreach (object[] row in Sql.Rows(connection, "SELECT l.ITEM_ID" + string.Join("", tagColumns.Select(n => ", t.[" + n + "]"))
 					+ " FROM ITEM_LINK l JOIN CONTENT_" + TagContent + " t ON t.CONTENT_ITEM_ID = l.LINKED_ITEM_ID"))
 				{
 					List<string> text;
@@ -95,7 +95,7 @@ namespace Stubs.SqlServer
 			}
 			HashSet<int> liked = new HashSet<int>();
 			if (!tagsOnly && Text(arguments, "like").Trim().Length > 0)
-				foreach (object[] row in Rows(connection, "SELECT CONTENT_ITEM_ID FROM " + table + " WHERE " + Text(arguments, "like")))
+				foreach (object[] row in Sql.Rows(connection, "SELECT CONTENT_ITEM_ID FROM " + table + " WHERE " + Text(arguments, "like")))
 					liked.Add(Convert.ToInt32(row[0], CultureInfo.InvariantCulture));
 
 			return texts.Select(t =>
@@ -136,7 +136,7 @@ namespace Stubs.SqlServer
 
 		private static List<string> IndexedColumns(DbConnection connection, string table)
 		{
-			return Rows(connection, "SELECT COLUMN_NAME FROM FULLTEXT_INDEX_COLUMN WHERE TABLE_NAME = @p0", table).Select(r => (string)r[0]).ToList();
+			return Sql.Rows(connection, "SELECT COLUMN_NAME FROM FULLTEXT_INDEX_COLUMN WHERE TABLE_NAME = @p0", table).Select(r => (string)r[0]).ToList();
 		}
 
 		private static string Text(IDictionary<string, object> arguments, string name)
@@ -152,30 +152,6 @@ namespace Stubs.SqlServer
 			foreach (object value in values)
 				table.Rows.Add(value);
 			return table;
-		}
-
-		private static List<object[]> Rows(DbConnection connection, string sql, params object[] arguments)
-		{
-			List<object[]> rows = new List<object[]>();
-			using (DbCommand command = connection.CreateCommand())
-			{
-				command.CommandText = sql;
-				for (int i = 0; i < arguments.Length; i++)
-				{
-					DbParameter parameter = command.CreateParameter();
-					parameter.ParameterName = "@p" + i;
-					parameter.Value = arguments[i];
-					command.Parameters.Add(parameter);
-				}
-				using (DbDataReader reader = command.ExecuteReader())
-					while (reader.Read())
-					{
-						object[] row = new object[reader.FieldCount];
-						reader.GetValues(row);
-						rows.Add(row);
-					}
-			}
-			return rows;
 		}
 	}
 }

@@ -406,4 +406,52 @@ namespace Stubs.SqlServer
 			return schema;
 		}
 	}
+
+	/// <summary>Runs SQL with positional parameters @p0, @p1, ... on a stand-in connection (for the CMS stand-ins); NULL reads as null.</summary>
+	internal static class Sql
+	{
+		private static DbCommand Command(DbConnection connection, string sql, object[] arguments)
+		{
+			DbCommand command = connection.CreateCommand();
+			command.CommandText = sql;
+			for (int i = 0; i < arguments.Length; i++)
+			{
+				DbParameter parameter = command.CreateParameter();
+				parameter.ParameterName = "@p" + i;
+				parameter.Value = arguments[i] ?? DBNull.Value;
+				command.Parameters.Add(parameter);
+			}
+			return command;
+		}
+
+		internal static int Execute(DbConnection connection, string sql, params object[] arguments)
+		{
+			using (DbCommand command = Command(connection, sql, arguments))
+				return command.ExecuteNonQuery();
+		}
+
+		internal static object Scalar(DbConnection connection, string sql, params object[] arguments)
+		{
+			using (DbCommand command = Command(connection, sql, arguments))
+			{
+				object value = command.ExecuteScalar();
+				return value == DBNull.Value ? null : value;
+			}
+		}
+
+		internal static List<object[]> Rows(DbConnection connection, string sql, params object[] arguments)
+		{
+			var rows = new List<object[]>();
+			using (DbCommand command = Command(connection, sql, arguments))
+			using (DbDataReader reader = command.ExecuteReader())
+				while (reader.Read())
+				{
+					var row = new object[reader.FieldCount];
+					for (int i = 0; i < row.Length; i++)
+						row[i] = reader.IsDBNull(i) ? null : reader.GetValue(i);
+					rows.Add(row);
+				}
+			return rows;
+		}
+	}
 }
