@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Web;
+using DataLayer;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -28,6 +29,14 @@ namespace BackEnd.Tests
 		protected Hosted()
 		{
 			WebHost.BeginRequest(null);
+		}
+
+		protected static Member AddMember(string login)
+		{
+			var member = new Member { Login = login, Email = login + "@example.com", Password = "secret", City_ID = 1, ActivationKey = "key" };
+			LinqHelper.Context.Members.InsertOnSubmit(member);
+			LinqHelper.Context.SubmitChanges();
+			return member;
 		}
 	}
 }

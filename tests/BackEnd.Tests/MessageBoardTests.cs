@@ -31,14 +31,6 @@ namespace BackEnd.Tests
 			return category;
 		}
 
-		private static Member AddMember(string login)
-		{
-			var member = new Member { Login = login, Email = login + "@example.com", Password = "secret", City_ID = 1, ActivationKey = "key" };
-			LinqHelper.Context.Members.InsertOnSubmit(member);
-			LinqHelper.Context.SubmitChanges();
-			return member;
-		}
-
 		private static MessageBoard AddAd(Member owner, string title)
 		{
 			var ad = new MessageBoard { Title = title, UserOrCompany = owner.Id, MessageCategory_ID = sale.Id };

@@ -17,14 +17,6 @@ namespace BackEnd.Tests
 				Directory.Delete(Images("PhotoAlbums"), true);
 		}
 
-		private static Member AddMember(string login)
-		{
-			var member = new Member { Login = login, Email = login + "@example.com", Password = "secret", City_ID = 1, ActivationKey = "key" };
-			LinqHelper.Context.Members.InsertOnSubmit(member);
-			LinqHelper.Context.SubmitChanges();
-			return member;
-		}
-
 		private static Album AddAlbum(string name, int? userId, int? companyId = null, string details = null, bool visible = true)
 		{
 			var album = new Album { Name = name, Details = details, User_ID = userId, Company_ID = companyId, IsPhotoAlbum = true, IsVisible = visible };

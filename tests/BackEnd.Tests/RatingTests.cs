@@ -8,14 +8,6 @@ namespace BackEnd.Tests
 {
 	public class RatingTests : Hosted
 	{
-		private static Member AddMember(string login)
-		{
-			var member = new Member { Login = login, Email = login + "@example.com", Password = "secret", City_ID = 1, ActivationKey = "key" };
-			LinqHelper.Context.Members.InsertOnSubmit(member);
-			LinqHelper.Context.SubmitChanges();
-			return member;
-		}
-
 		private static void Vote(int contentId, int articleId, int value, Member user = null, Company company = null)
 		{
 			Assert.True(Rating.AddRating(new Rating { ContentID = contentId, ArticleID = articleId, Value = value, Users_ID = user == null ? (int?)null : user.Id, Companies_ID = company == null ? (int?)null : company.Id }));

@@ -11,14 +11,6 @@ namespace BackEnd.Tests
 	/// <summary>Helpers of the video tests; the lists over all videos have classes (databases) of their own.</summary>
 	public abstract class VideoHosted : Hosted
 	{
-		protected static Member AddMember(string login)
-		{
-			var member = new Member { Login = login, Email = login + "@example.com", Password = "secret", City_ID = 1, ActivationKey = "key" };
-			LinqHelper.Context.Members.InsertOnSubmit(member);
-			LinqHelper.Context.SubmitChanges();
-			return member;
-		}
-
 		protected static Company AddCompany(string login)
 		{
 			var company = new Company { Login = login, Title = login };
