@@ -553,29 +553,29 @@ public class AdditionalExpense : INotifyPropertyChanging, INotifyPropertyChanged
 	}
 
 	/// <summary>
-	/// Always returns an empty list; the arguments are ignored.
+	/// The car's expenses in the given categories.
 	/// </summary>
 	public static List<IUserExpense> GetExpensesByCategories(int userCarId, int[] categoryIds)
 	{
-		var result = new List<IUserExpense>();
+		var result = LinqHelper.Context.AdditionalExpenses.Where(t => t.UserCar.Id == userCarId && categoryIds.Contains(t.Category_ID.Value)).ToList<IUserExpense>();
 		return result;
 	}
 
 	/// <summary>
-	/// Always returns an empty list; the arguments are ignored.
+	/// The car's expenses dated from startDate to endDate inclusive.
 	/// </summary>
 	public static List<IUserExpense> GetExpensesByPeriod(int userCarId, DateTime startDate, DateTime endDate)
 	{
-		var result = new List<IUserExpense>();
+		var result = LinqHelper.Context.AdditionalExpenses.Where(t => t.UserCar.Id == userCarId && t.Date >= startDate && t.Date <= endDate).ToList<IUserExpense>();
 		return result;
 	}
 
 	/// <summary>
-	/// Always returns an empty list; the arguments are ignored.
+	/// The car's expenses with a mileage from start to end inclusive.
 	/// </summary>
 	public static List<IUserExpense> GetExpensesByMileage(int userCarId, int start, int end)
 	{
-		var result = new List<IUserExpense>();
+		var result = LinqHelper.Context.AdditionalExpenses.Where(t => t.UserCar.Id == userCarId && t.MileageKm >= start && t.MileageKm <= end).ToList<IUserExpense>();
 		return result;
 	}
 

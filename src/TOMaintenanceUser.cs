@@ -44,17 +44,19 @@ public partial class TOMaintenanceUser : IUserExpense
 
 	public static System.Collections.Generic.List<IUserExpense> GetExpensesByUserCar(int userCarId)
 	{
-		System.Collections.Generic.List<IUserExpense> res = new System.Collections.Generic.List<IUserExpense>();
+		// Only records with a maintenance, a date, a mileage and a price, so every expense getter
+		// can be read on the result.
+		System.Collections.Generic.List<IUserExpense> res = LinqHelper.Context.TOMaintenancesUser.Where(item => item.UserCar_ID == userCarId && item.Maintenance_ID.HasValue && item.Date.HasValue && item.MileageKm.HasValue && item.PriceRub.HasValue).ToList<IUserExpense>();
 		return res;
 	}
 	public static System.Collections.Generic.List<IUserExpense> GetExpensesByPeriod(int userCarId, DateTime startDate, DateTime endDate)
 	{
-		System.Collections.Generic.List<IUserExpense> res = new System.Collections.Generic.List<IUserExpense>();
+		System.Collections.Generic.List<IUserExpense> res = GetExpensesByUserCar(userCarId).Where(item => item.ExpenseDate >= startDate && item.ExpenseDate <= endDate).ToList();
 		return res;
 	}
 	public static System.Collections.Generic.List<IUserExpense> GetExpensesByMileage(int userCarId, int start, int end)
 	{
-		System.Collections.Generic.List<IUserExpense> res = new System.Collections.Generic.List<IUserExpense>();
+		System.Collections.Generic.List<IUserExpense> res = GetExpensesByUserCar(userCarId).Where(item => item.ExpenseMileage >= start && item.ExpenseMileage <= end).ToList();
 		return res;
 	}
 

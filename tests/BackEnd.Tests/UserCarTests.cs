@@ -163,12 +163,20 @@ namespace BackEnd.Tests
 			Assert.Equal(new object[] { "Топливо", fuel.Id, new DateTime(2011, 5, 1), 23500, 30000, 120 },
 				new object[] { refuel.ExpenseCategory, refuel.ExpenseCategoryID, refuel.ExpenseDate, refuel.ExpenseMileage, refuel.ExpenseMileageGroup, refuel.ExpenseTotalPrice });
 			Assert.Equal(20000, AdditionalExpense.GetAdditionalExpense(washing.Id).ExpenseMileageGroup);
-			Assert.Empty(AdditionalExpense.GetExpensesByCategories(car.Id, new[] { fuel.Id }));
-			Assert.Empty(AdditionalExpense.GetExpensesByPeriod(car.Id, DateTime.MinValue, DateTime.MaxValue));
-			Assert.Empty(AdditionalExpense.GetExpensesByMileage(car.Id, 0, int.MaxValue));
-			Assert.Empty(TOMaintenanceUser.GetExpensesByUserCar(car.Id));
-			Assert.Empty(TOMaintenanceUser.GetExpensesByPeriod(car.Id, DateTime.MinValue, DateTime.MaxValue));
-			Assert.Empty(TOMaintenanceUser.GetExpensesByMileage(car.Id, 0, int.MaxValue));
+			Assert.Equal("Заправка", AdditionalExpense.GetExpensesByCategories(car.Id, new[] { fuel.Id }).Single().ExpenseName);
+			Assert.Equal("Мойка кузова", AdditionalExpense.GetExpensesByPeriod(car.Id, new DateTime(2011, 5, 2), new DateTime(2011, 5, 3)).Single().ExpenseName);
+			Assert.Equal("Заправка", AdditionalExpense.GetExpensesByMileage(car.Id, 20001, 23500).Single().ExpenseName);
+
+			TOMaintenance to15 = Add(new TOMaintenance { Name = "ТО-15" });
+			Add(new TOMaintenanceUser { Maintenance_ID = to15.Id, UserCar_ID = car.Id, Date = new DateTime(2011, 6, 1), MileageKm = 15000, PriceRub = 900 });
+			Add(new TOMaintenanceUser { Maintenance_ID = to15.Id, UserCar_ID = car.Id, Date = new DateTime(2011, 6, 2), MileageKm = 16000 });
+			Add(new TOMaintenanceUser { Maintenance_ID = to15.Id, UserCar_ID = other.Id, Date = new DateTime(2011, 6, 1), MileageKm = 15000, PriceRub = 900 });
+			WebHost.BeginRequest(null);
+			IUserExpense visit = TOMaintenanceUser.GetExpensesByUserCar(car.Id).Single();
+			Assert.Equal(new object[] { "ТО-15", "ТО", 15000, 900 }, new object[] { visit.ExpenseName, visit.ExpenseCategory, visit.ExpenseMileage, visit.ExpenseTotalPrice });
+			Assert.Single(TOMaintenanceUser.GetExpensesByPeriod(car.Id, new DateTime(2011, 6, 1), new DateTime(2011, 6, 1)));
+			Assert.Single(TOMaintenanceUser.GetExpensesByMileage(car.Id, 15000, 15000));
+			Assert.Empty(TOMaintenanceUser.GetExpensesByMileage(car.Id, 15001, 20000));
 		}
 
 		[Fact]
