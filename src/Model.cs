@@ -29,13 +29,13 @@ public class Model : BaseEntity
     {
         var result = new Dictionary<int, string>();
         var startYear = (from x in LinqHelper.Context.CarModels where x.Id == modelID from y in x.ServiceBookLinks where y.StartYear != null select y.StartYear).Min();
-        var endYear = (from x in LinqHelper.Context.CarModels where x.Id == modelID from y in x.ServiceBookLinks select y.EndYear).Max();
+        var endYear = (from x in LinqHelper.Context.CarModels where x.Id == modelID from y in x.ServiceBookLinks select y.EndYear ?? (int?)DateTime.Now.Year).Max();
 
         // With no start year at all, the result stays empty.
         if (startYear!= null)
         {
-            // A null maximum end year means still produced, so the range runs to the current year;
-            // start 2015 and no end in 2018 gives 2015 to 2018.
+            // A link with no end year is still produced, so it runs to the current year; start 2015
+            // and no end in 2018 gives 2015 to 2018, even beside a link that ended in 2016.
             var startInt = endYear != null ? (int)endYear : DateTime.Now.Year;
             for (int i = (int)startYear; i <= startInt; i++)
             {

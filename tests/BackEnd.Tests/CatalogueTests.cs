@@ -83,12 +83,13 @@ namespace BackEnd.Tests
 			Add(new ServiceBookLink { CarBrand_ID = brand.Id, CarModel_ID = models[0].Id, StartYear = 2004, EndYear = 2006 });
 			Add(new ServiceBookLink { CarBrand_ID = brand.Id, CarModel_ID = models[0].Id, StartYear = 2002, EndYear = 2005 });
 			Add(new ServiceBookLink { CarBrand_ID = brand.Id, CarModel_ID = models[1].Id, StartYear = DateTime.Now.Year - 1 });
+			Add(new ServiceBookLink { CarBrand_ID = brand.Id, CarModel_ID = models[1].Id, StartYear = 2006, EndYear = 2015 });
 			Add(new ServiceBookLink { CarBrand_ID = brand.Id, CarModel_ID = models[2].Id, EndYear = 2000 });
 
 			WebHost.BeginRequest(null);
 			Assert.Equal(new[] { 2002, 2003, 2004, 2005, 2006 }, Model.GetYearsByModel(models[0].Id).Keys.ToArray());
 			Assert.Equal("2003", Model.GetYearsByModel(models[0].Id)[2003]);
-			Assert.Equal(new[] { DateTime.Now.Year - 1, DateTime.Now.Year }, Model.GetYearsByModel(models[1].Id).Keys.ToArray());
+			Assert.Equal(Enumerable.Range(2006, DateTime.Now.Year - 2005), Model.GetYearsByModel(models[1].Id).Keys);
 			Assert.Empty(Model.GetYearsByModel(models[2].Id));
 		}
 	}
