@@ -363,12 +363,12 @@ using DataLayer.Models;
             }
             set
             {
-                // Only the reference changes here. Service_ID keeps its value and no collection on
-                // Service is touched, so set Service_ID separately when the service changes.
+                // Service_ID follows the reference; no collection on Service is touched.
                 if ((this._Service1.Entity != value))
                 {
                     this.SendPropertyChanging();
                     this._Service1.Entity = value;
+                    this._LINKED_ITEM_ID = value != null ? value.Id : 0;
                     this.SendPropertyChanged("Service");
                 }
             }
@@ -553,12 +553,12 @@ using DataLayer.Models;
             }
             set
             {
-                // Only the reference changes here. CarBrand_ID is not updated from the brand, so
-                // set it separately.
+                // CarBrand_ID follows the reference.
                 if ((this._CarBrand1.Entity != value))
                 {
                     this.SendPropertyChanging();
                     this._CarBrand1.Entity = value;
+                    this._LINKED_ITEM_ID = value != null ? value.Id : 0;
                     this.SendPropertyChanged("CarBrand");
                 }
             }
@@ -741,12 +741,12 @@ using DataLayer.Models;
             }
             set
             {
-                // Only the reference changes here. CarBrand_ID keeps its value and no collection
-                // on CarBrand is updated.
+                // CarBrand_ID follows the reference; no collection on CarBrand is updated.
                 if ((this._CarBrand1.Entity != value))
                 {
                     this.SendPropertyChanging();
                     this._CarBrand1.Entity = value;
+                    this._LINKED_ITEM_ID = value != null ? value.Id : 0;
                     this.SendPropertyChanged("CarBrand");
                 }
             }

@@ -102,12 +102,12 @@ public class GameToQuestion : INotifyPropertyChanging, INotifyPropertyChanged
         get { return _PddQuestion1.Entity; }
         set
         {
-            // This setter only swaps the reference: PddQuestion_ID keeps its old value unless it
-            // is set separately.
+            // PddQuestion_ID follows the reference.
             if (_PddQuestion1.Entity != value)
             {
                 SendPropertyChanging();
                 _PddQuestion1.Entity = value;
+                _LINKED_ITEM_ID = value != null ? value.Id : 0;
                 SendPropertyChanged("PddQuestion");
             }
         }

@@ -102,12 +102,12 @@ public class GameToUser : INotifyPropertyChanging, INotifyPropertyChanged
         get { return _Member1.Entity; }
         set
         {
-            // This setter only swaps the reference: Member_ID keeps its old value unless it is set
-            // separately.
+            // Member_ID follows the reference.
             if (_Member1.Entity != value)
             {
                 SendPropertyChanging();
                 _Member1.Entity = value;
+                _LINKED_ITEM_ID = value != null ? value.Id : 0;
                 SendPropertyChanged("Member");
             }
         }

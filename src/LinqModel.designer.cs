@@ -115,6 +115,7 @@ using DataLayer;
                     this.OnTOWorkDetailChanging(value);
                     this.SendPropertyChanging();
 					this._TOWorkDetail1.Entity = value;
+					this._LINKED_ITEM_ID = value != null ? value.Id : 0;
                     this.SendPropertyChanged("TOWorkDetail");
                     this.OnTOWorkDetailChanged();
 				}
@@ -301,6 +302,7 @@ using DataLayer;
 					this.OnTOWorkDetailChanging(value);
 					this.SendPropertyChanging();
 					this._TOWorkDetail1.Entity = value;
+					this._LINKED_ITEM_ID = value != null ? value.Id : 0;
                     this.SendPropertyChanged("TOWorkDetail");
 					this.OnTOWorkDetailChanged();
 				}

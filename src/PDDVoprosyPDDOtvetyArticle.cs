@@ -135,12 +135,12 @@ public partial class PDDVoprosyPDDOtvetyArticle : INotifyPropertyChanging, INoti
 		}
 		set
 		{
-			// Only the entity reference changes here; PddAnswer_ID and the answer's side of the
-			// relation are left as they are.
+			// PddAnswer_ID follows the reference; the answer's side of the relation is left as it is.
 			if ((this._PddAnswer1.Entity != value))
 			{
 				this.SendPropertyChanging();
 				this._PddAnswer1.Entity = value;
+				this._LINKED_ITEM_ID = value != null ? value.Id : 0;
 				this.SendPropertyChanged("PddAnswer");
 			}
 		}

@@ -135,6 +135,7 @@ using System.Linq.Expressions;
 				{
 					this.SendPropertyChanging();
 					this._Tag1.Entity = value;
+					this._LINKED_ITEM_ID = value != null ? value.Id : 0;
 					this.SendPropertyChanged("Tag");
 				}
 			}

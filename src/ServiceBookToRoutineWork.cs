@@ -97,6 +97,7 @@ public class ServiceBookToRoutineWork : INotifyPropertyChanging, INotifyProperty
             {
                 SendPropertyChanging();
                 this._TORoutineWork1.Entity = value;
+                this._LINKED_ITEM_ID = value != null ? value.Id : 0;
                 SendPropertyChanged("TORoutineWork");
             }
         }

@@ -135,12 +135,12 @@ public partial class SubscribeToCompanyArticle : INotifyPropertyChanging, INotif
 		}
 		set
 		{
-			// Only the entity reference changes here; Company_ID and the company's side of the
-			// relation are left as they are.
+			// Company_ID follows the reference; the company's side of the relation is left as it is.
 			if ((this._Company1.Entity != value))
 			{
 				this.SendPropertyChanging();
 				this._Company1.Entity = value;
+				this._LINKED_ITEM_ID = value != null ? value.Id : 0;
 				this.SendPropertyChanged("Company");
 			}
 		}

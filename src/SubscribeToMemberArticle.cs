@@ -135,12 +135,12 @@ public partial class SubscribeToMemberArticle : INotifyPropertyChanging, INotify
 		}
 		set
 		{
-			// Only the entity reference changes here; Member_ID and the member's side of the
-			// relation are left as they are.
+			// Member_ID follows the reference; the member's side of the relation is left as it is.
 			if ((this._Member1.Entity != value))
 			{
 				this.SendPropertyChanging();
 				this._Member1.Entity = value;
+				this._LINKED_ITEM_ID = value != null ? value.Id : 0;
 				this.SendPropertyChanged("Member");
 			}
 		}

@@ -135,12 +135,12 @@ public partial class SubscriptionToActionArticle : INotifyPropertyChanging, INot
 		}
 		set
 		{
-			// Only the entity reference changes here; Action_ID and the action's side of the
-			// relation are left as they are.
+			// Action_ID follows the reference; the action's side of the relation is left as it is.
 			if ((this._Action1.Entity != value))
 			{
 				this.SendPropertyChanging();
 				this._Action1.Entity = value;
+				this._LINKED_ITEM_ID = value != null ? value.Id : 0;
 				this.SendPropertyChanged("Action");
 			}
 		}

@@ -101,12 +101,12 @@ public class VideoGalleryToTag : INotifyPropertyChanging, INotifyPropertyChanged
         get { return _Tag1.Entity; }
         set
         {
-            // This setter only swaps the reference: it leaves Tag_ID and any collection on Tag
-            // untouched.
+            // Tag_ID follows the reference; any collection on Tag is left untouched.
             if (_Tag1.Entity != value)
             {
                 SendPropertyChanging();
                 _Tag1.Entity = value;
+                _LINKED_ITEM_ID = value != null ? value.Id : 0;
                 SendPropertyChanged("Tag");
             }
         }

@@ -124,6 +124,7 @@ namespace DataLayer
 					this.OnCompanyChanging(value);
 					this.SendPropertyChanging();
 					this._Company1.Entity = value;
+					this._LINKED_ITEM_ID = value != null ? value.Id : 0;
 					this.SendPropertyChanged("Company");
 					this.OnCompanyChanged();
 				}
@@ -305,6 +306,7 @@ namespace DataLayer
 					this.OnNewsArticleChanging(value);
 					this.SendPropertyChanging();
 					this._NewsArticle1.Entity = value;
+					this._LINKED_ITEM_ID = value != null ? value.Id : 0;
 					this.SendPropertyChanged("NewsArticle");
 					this.OnNewsArticleChanged();
 				}
@@ -486,6 +488,7 @@ namespace DataLayer
 					this.OnArticleAndReviewChanging(value);
 					this.SendPropertyChanging();
 					this._ArticleAndReview1.Entity = value;
+					this._LINKED_ITEM_ID = value != null ? value.Id : 0;
 					this.SendPropertyChanged("ArticleAndReview");
 					this.OnArticleAndReviewChanged();
 				}
@@ -667,6 +670,7 @@ namespace DataLayer
 					this.OnExpertsCouncilChanging(value);
 					this.SendPropertyChanging();
 					this._ExpertsCouncil1.Entity = value;
+					this._LINKED_ITEM_ID = value != null ? value.Id : 0;
 					this.SendPropertyChanged("ExpertsCouncil");
 					this.OnExpertsCouncilChanged();
 				}

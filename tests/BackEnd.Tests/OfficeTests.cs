@@ -143,7 +143,7 @@ namespace BackEnd.Tests
 			CarBrand kia = OfficeTests.Add(new CarBrand { Title = "Kia" }), seat = OfficeTests.Add(new CarBrand { Title = "Seat" });
 			var office = new Office { Title = "Дельта-1", Company_ID = company.Id, City_ID = city.Id };
 			Assert.True(Office.AddOffice(office));
-			office.Services.Add(new[] { oil, glass });
+			office.Services.Add(new[] { oil, glass, oil });
 			office.AutoServiceBrands.Add(kia);
 			office.AutoPartsBrands.Add(new[] { kia, seat });
 			office.Phone = "80165";
@@ -170,11 +170,15 @@ namespace BackEnd.Tests
 
 			WebHost.BeginRequest(null);
 			Assert.Equal(seat.Id.ToString(), LinqHelper.Context.OfficeServices.Single(o => o.Id == offer.Id).CarBrandsString);
+			OfficeTests.Offer(OfficeTests.Add(new Office { Title = "Дельта-2", Company_ID = company.Id, City_ID = city.Id }), Service.GetServiceByID(glass.Id));
 			Assert.True(Office.DeleteOffice(Company.GetCompanyById(company.Id), office.Id));
 
 			WebHost.BeginRequest(null);
 			Assert.Null(Office.GetById(office.Id));
-			Assert.Empty(Company.GetOfficesByCompanyId(company.Id));
+			Assert.Equal("Дельта-2", Company.GetOfficesByCompanyId(company.Id).Single().Title);
+			Assert.Equal("Дельта-2", Company.GetOffices(0, 0, 0, "Дельта", 0, 10).Single().Title);
+			Assert.Equal(1, Company.GetOfficesCount(0, 0, 0, "Дельта"));
+			Assert.Equal("Пинск", City.GetCitiesByServiceId(glass.Id, seat.Id).Single().Title);
 			Assert.Empty(LinqHelper.Context.OfficeToServices.Where(l => l.Office_ID == office.Id));
 			Assert.Throws<ArgumentNullException>(() => Office.DeleteOffice(Company.GetCompanyById(company.Id), office.Id));
 		}

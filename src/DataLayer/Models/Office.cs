@@ -553,11 +553,12 @@ LinqHelper.Context.Offices.InsertOnSubmit(office);
 
         public static bool DeleteOffice(Company company, int officeId)
         {
-            // The office is looked up by id, taken out of the company's offices and deleted, and the
-            // change is submitted. The result is always true.
+            // The office is looked up by id, taken out of the company's offices and deleted with its
+            // offers (OfficeService rows), and the change is submitted. The result is always true.
             Office office = GetById(officeId);
             company.Offices.Remove(office);
             LinqHelper.Context.Offices.DeleteOnSubmit(office);
+            LinqHelper.Context.OfficeServices.DeleteAllOnSubmit(office.OfficeServices);
             LinqHelper.Context.SubmitChanges();
 
             return true;
