@@ -95,7 +95,6 @@ namespace BackEnd.Tests
 			AddPhoto(hidden, "secret", -4);
 			AddPhoto(shop, "window", -0.5);
 			var tags = Tags.AddComaSeparatedTagsByContentType("Photos", "Прибой");
-			LinqHelper.Context.SubmitChanges();
 			wave.Tags.Add(tags);
 			wave.Tags.Add(tags);
 			PhotoGallery.UpdatePhotoGallery();
