@@ -79,7 +79,7 @@ namespace DataLayer
             // Unlike GetByParent, this lookup skips ForFrontEnd, so a category hidden from the
             // front end can still be returned here.
             var currentCategory = LinqHelper.Context.MessageBoardCategories.SingleOrDefault(x => x.Id == anyCategoryID);
-            if (currentCategory.Parent_ID.HasValue)
+            if (currentCategory != null && currentCategory.Parent_ID.HasValue)
             {
                 categories.Add(currentCategory);
                 return categories;

@@ -120,6 +120,7 @@ namespace BackEnd.Tests
 			Assert.Equal(new[] { "Продажа", "Покупка" }, MessageBoardCategory.GetSecondLevel(cars.Id).Select(c => c.Title).ToArray());
 			Assert.Equal(new[] { "Покупка" }, MessageBoardCategory.GetSecondLevel(buy.Id).Select(c => c.Title).ToArray());
 			Assert.Null(MessageBoardCategory.GetSecondLevel(0));
+			Assert.Empty(MessageBoardCategory.GetSecondLevel(buy.Id + 100));
 		}
 	}
 }
