@@ -322,8 +322,9 @@ namespace DataLayer
 			var count = source.Count();
 			var rnd = new Random();
 			// Next(count) returns 0 to count - 1, so 5 matching rows give an index from 0 to 4.
-			// When no row matches, count is 0, Next returns 0 and ElementAt on the empty list
-			// throws.
+			// When no row matches, count is 0 and nothing is returned.
+			if (count == 0)
+				return null;
 			var rndIndex = rnd.Next(count);
 
 			// Count and ToList each run their own query, and the index comes from the first

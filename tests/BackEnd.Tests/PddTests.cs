@@ -512,7 +512,7 @@ namespace BackEnd.Tests
 
 			WebHost.BeginRequest(null);
 			Assert.All(LinqHelper.Context.PDDOpinions, o => Assert.False(o.Publish));
-			Assert.Throws<ArgumentOutOfRangeException>(() => PDDOpinion.GetRamdomOpinion(0));
+			Assert.Null(PDDOpinion.GetRamdomOpinion(0));
 			foreach (PDDOpinion opinion in LinqHelper.Context.PDDOpinions.Where(o => o.Text != "Сложно"))
 				opinion.Publish = true;
 			LinqHelper.Context.SubmitChanges();
