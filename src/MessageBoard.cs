@@ -887,7 +887,7 @@ public class MessageBoard : BaseEntity, INotifyPropertyChanging, INotifyProperty
                                         Title = m.Title,
                                         Body = m.Description,
                                         Date = m.Created,
-                                        User = new SiteMember(m.UserOrCompany.Value),
+                                        User = m.UserOrCompany != null ? new SiteMember(m.UserOrCompany.Value) : null,
                                         City = m.City,
                                         Phone = m.Phone,
                                         Email = m.Email,

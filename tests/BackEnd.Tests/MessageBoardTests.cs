@@ -55,13 +55,16 @@ namespace BackEnd.Tests
 			var volvo = new MessageBoard { Title = "Продам Volvo", Description = "Почти новая", UserOrCompany = ivan.Id, MessageCategory_ID = sale.Id, City_ID = city.Id, Phone = "123",
 				Brand_ID = brand.Id, Model = "S60", FuelType_ID = fuel.Id, TransmissionType_ID = gear.Id, Price = 9000, Year = 2005, EngineVolume = 1600, EnginePower = 100, Kilometers = 150000 };
 			MessageBoard.Add(volvo);
+			MessageBoard.Add(new MessageBoard { Title = "Без владельца", MessageCategory_ID = buy.Id });
 			WebHost.BeginRequest(null);
 			Assert.Throws<BusinessLogicException>(() => MessageBoard.Add(new MessageBoard { Title = "Первый уровень", MessageCategory_ID = cars.Id }));
 			WebHost.BeginRequest(null);
 			Assert.Throws<InvalidOperationException>(() => MessageBoard.Add(new MessageBoard { Title = "Нет раздела", MessageCategory_ID = -5 }));
 
 			WebHost.BeginRequest(null);
-			MessageBoard.MessageData[] all = MessageBoard.GetAll().Where(m => m.User.Id == ivan.Id).ToArray();
+			MessageBoard.MessageData[] listed = MessageBoard.GetAll().ToArray();
+			Assert.Null(listed.Single(m => m.Title == "Без владельца").User);
+			MessageBoard.MessageData[] all = listed.Where(m => m.User != null && m.User.Id == ivan.Id).ToArray();
 			Assert.Equal(new[] { "Продам Volvo", "Старое" }, all.Select(m => m.Title).ToArray());
 			Assert.Equal(new[] { "Авто", "Продажа", "Минск", "Почти новая" }, new[] { all[0].FirstCategory.Title, all[0].SecondCategory.Title, all[0].City.Title, all[0].Body });
 			MessageBoard.MessageData one = MessageBoard.GetOne(volvo.Id);
