@@ -152,7 +152,7 @@ public class PddTraining
         {
             return null;
         }
-        if (SessionQuestions.Count == TotalQuestionsCount)
+        if (SessionQuestions.Count >= TotalQuestionsCount)
             SessionQuestions.Clear();
 
         var random = new Random();

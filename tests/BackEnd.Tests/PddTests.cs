@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using System.Web;
 using System.Web.SessionState;
 using DataLayer;
@@ -141,6 +142,27 @@ namespace BackEnd.Tests
 			Assert.Equal(new int?[] { 3, 1, -1, -1, -1 }, new[] { stat.TotalTrainingQuestions, stat.TotalTrueTrainingAnswers, stat.TotalTrainingPoints, stat.Rating, stat.CashBox });
 			// running means (10, then (10*1+20)/2 = 15, then (15*2+30)/3 = 20) and an integer percent
 			Assert.Equal(new int?[] { 20, 20, 33 }, new[] { stat.AverageTrainingAnswerTime, stat.AverageResponseTime, stat.TrueAnswersPercent });
+		}
+
+		[Fact]
+		public void GetRandomQuestion_WithNoQuestionsCounted_DoesNotSpinOnTheNextDraw()
+		{
+			HttpContext request = HttpContext.Current;
+			HttpRuntime.Cache.Insert("PddTrainigTotalQuestionsCount", 0);
+			try
+			{
+				Task draws = Task.Run(() =>
+				{
+					HttpContext.Current = request;
+					PddTraining.GetRandomQuestion();
+					PddTraining.GetRandomQuestion();
+				});
+				Assert.True(draws.Wait(TimeSpan.FromSeconds(10)));
+			}
+			finally
+			{
+				HttpRuntime.Cache.Remove("PddTrainigTotalQuestionsCount");
+			}
 		}
 
 		[Fact]
