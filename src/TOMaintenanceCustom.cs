@@ -181,6 +181,8 @@ public class TOMaintenanceCustom
                 maintenanceUser.WorkDetails.Remove(toDelete);
 
             }
+            if (workDetail.IsDefaultValue)
+                continue;
             // Reached when no stored detail existed or the old one was removed, so at most one
             // detail per routine work remains.
             maintenanceUser.WorkDetails.Add(TOWorkDetail.GetWorkDetail(workDetail.RoutineWorkId, workDetail.Abbreviation));

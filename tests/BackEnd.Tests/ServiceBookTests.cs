@@ -303,6 +303,7 @@ namespace BackEnd.Tests
 			Assert.Equal(":100::", saved(Entry(visit, null, 100, null)));
 			Assert.Equal(":0:30500:", saved(Entry(visit, null, 0, 30500)));
 			Assert.Equal(":::Масло=К", saved(Entry(visit, null, null, null, Work(schedule.Oil, "?"))));
+			Assert.Equal(":::", saved(Entry(visit, null, null, null, Work(schedule.Oil, "П", true))));
 			var unknown = new TOMaintenanceCustom { Id = -1, PriceRub = 100 };
 			Assert.False(unknown.Save(schedule.Car.Id));
 		}
