@@ -591,7 +591,7 @@ using DataLayer;
         {
             Visible = true;
             Archive = false;
-            StatusTypeId = 119;
+            StatusTypeId = Common.Consts.WephSiteStatusId;
             StatusType = LinqHelper.Context.StatusTypes.Single(n => n.Id == StatusTypeId);
         }
 

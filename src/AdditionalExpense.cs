@@ -589,7 +589,7 @@ public class AdditionalExpense : INotifyPropertyChanging, INotifyPropertyChanged
 		_Archive = false;
 		// Every new item starts with status 119. The status row is looked up at construction,
 		// which needs a database round trip, and Single throws if no row has that id.
-		_StatusTypeId = 119;
+		_StatusTypeId = Common.Consts.WephSiteStatusId;
 		_StatusType.Entity = LinqHelper.Context.StatusTypes.Single(n => n.Id == _StatusTypeId);
 	}
 

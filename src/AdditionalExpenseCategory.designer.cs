@@ -266,7 +266,7 @@ public class AdditionalExpenseCategory : INotifyPropertyChanging, INotifyPropert
     {
         Visible = true;
         Archive = false;
-        StatusTypeId = 119;
+        StatusTypeId = Common.Consts.WephSiteStatusId;
         StatusType = LinqHelper.Context.StatusTypes
                                  .Single(n => n.Id == StatusTypeId);
     }

@@ -255,7 +255,7 @@ public class AerographyCar : INotifyPropertyChanging, INotifyPropertyChanged
 		_Archive = false;
 		// New items start with the fixed status id 119; Single throws unless exactly one status
 		// row has it. Fields are set directly so no change events fire during construction.
-		_StatusTypeId = 119;
+		_StatusTypeId = Common.Consts.WephSiteStatusId;
 		_StatusType.Entity = LinqHelper.Context.StatusTypes.Single(n => n.Id == _StatusTypeId);
 	}
 }

@@ -873,7 +873,7 @@ using DataLayer;
             this._Visible = true;
             this._Archive = false;
 
-			this._StatusTypeId = 119;
+			this._StatusTypeId = Common.Consts.WephSiteStatusId;
 
 			this._StatusType.Entity = LinqHelper.Context.StatusTypes.Single(n => n.Id == this._StatusTypeId);
         }

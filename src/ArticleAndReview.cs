@@ -380,7 +380,7 @@ public class ArticleAndReview : INotifyPropertyChanging, INotifyPropertyChanged,
         this._Archive = false;
         // Assigning the field directly avoids change notifications; the association below is set
         // to match so StatusType and StatusTypeId agree from the start.
-        this._StatusTypeId = 119;
+        this._StatusTypeId = Common.Consts.WephSiteStatusId;
         this._StatusType.Entity =
             LinqHelper.Context.StatusTypes.Single(n => n.Id == this._StatusTypeId);
     }

@@ -1140,7 +1140,7 @@ public class Company : BaseEntity, INotifyPropertyChanging, INotifyPropertyChang
     {
         _Visible = true;
         _Archive = false;
-        _StatusTypeId = 119;
+        _StatusTypeId = Common.Consts.WephSiteStatusId;
         _StatusType.Entity = LinqHelper.Context.StatusTypes.Single(n => n.Id == _StatusTypeId);
     }
 

@@ -343,7 +343,7 @@ public class CarColor : BaseEntity, INotifyPropertyChanging, INotifyPropertyChan
 	{
 		_Visible = true;
 		_Archive = false;
-		_StatusTypeId = 119;
+		_StatusTypeId = Common.Consts.WephSiteStatusId;
 		// Runs from the constructor, so creating any instance needs a live context and a status
 		// type with id 119 to exist; Single throws if it is missing or duplicated. Fields are set
 		// directly so no change events fire during construction.
@@ -672,7 +672,7 @@ public class SexArticle : INotifyPropertyChanging, INotifyPropertyChanged
 	{
 		_Visible = true;
 		_Archive = false;
-		_StatusTypeId = 119;
+		_StatusTypeId = Common.Consts.WephSiteStatusId;
 		// Runs from the constructor, so creating any instance needs a live context and a status
 		// type with id 119 to exist; Single throws if it is missing or duplicated. Fields are set
 		// directly so no change events fire during construction.

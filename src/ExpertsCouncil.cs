@@ -130,7 +130,7 @@ public class ExpertsCouncil : System.ComponentModel.INotifyPropertyChanging, Sys
     {
         _Visible = true;
         _Archive = false;
-        _StatusTypeId = 119;
+        _StatusTypeId = Common.Consts.WephSiteStatusId;
         // The association entity is set together with the key so StatusType and StatusTypeId agree
         // before the item is attached.
         _StatusType.Entity = LinqHelper.Context.StatusTypes.Single(n => n.Id == _StatusTypeId);

@@ -597,7 +597,7 @@ public class GarageCar : INotifyPropertyChanging, INotifyPropertyChanged
     {
         _Visible = true;
         _Archive = false;
-        _StatusTypeId = 119;
+        _StatusTypeId = Common.Consts.WephSiteStatusId;
         // Single throws if no status row has this id, so constructing a GarageCar needs that row
         // to exist.
         _StatusType.Entity = LinqHelper.Context.StatusTypes.Single(n => n.Id == _StatusTypeId);

@@ -1035,7 +1035,7 @@ public class MessageBoard : BaseEntity, INotifyPropertyChanging, INotifyProperty
         _Archive = false;
         // New ads start with status id 119, visible and not archived, before any caller sets
         // fields.
-        _StatusTypeId = 119;
+        _StatusTypeId = Common.Consts.WephSiteStatusId;
         // The status entity is loaded from the shared context at construction, so creating a
         // MessageBoard needs a working database connection and a StatusTypes row with Id 119, or
         // Single throws.

@@ -25,7 +25,7 @@ public partial class MessageBoardPhoto
         // New photos start visible, not archived and with status type 119.
         _Visible = true;
         _Archive = false;
-        _StatusTypeId = 119;
+        _StatusTypeId = Common.Consts.WephSiteStatusId;
         // Loads the status entity from the shared context right away, so creating an instance runs
         // a query and Single throws if no status row with id 119 exists.
         _StatusType.Entity = LinqHelper.Context.StatusTypes.Single(n => n.Id == _StatusTypeId);

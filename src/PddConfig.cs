@@ -279,7 +279,7 @@ public class PddConfig : INotifyPropertyChanging, INotifyPropertyChanged
     {
         _Visible = true;
         _Archive = false;
-        _StatusTypeId = 119;
+        _StatusTypeId = Common.Consts.WephSiteStatusId;
         _StatusType.Entity = LinqHelper.Context.StatusTypes.Single(n => n.Id == _StatusTypeId);
     }
 

@@ -436,7 +436,7 @@ public class PddLevel : INotifyPropertyChanging, INotifyPropertyChanged
         // defaults.
         _Visible = true;
         _Archive = false;
-        _StatusTypeId = 119;
+        _StatusTypeId = Common.Consts.WephSiteStatusId;
         _StatusType.Entity = LinqHelper.Context.StatusTypes.Single(n => n.Id == _StatusTypeId);
     }
 

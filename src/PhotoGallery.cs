@@ -377,7 +377,7 @@ public class PhotoGallery : BaseEntity, INotifyPropertyChanging, INotifyProperty
         // directly, so no change events fire during construction.
         _Visible = true;
         _Archive = false;
-        _StatusTypeId = 119;
+        _StatusTypeId = Common.Consts.WephSiteStatusId;
         // Every constructed instance, including ones materialized by queries, runs a query through
         // LinqHelper.Context. Single throws if no status type row with that id exists.
         _StatusType.Entity = LinqHelper.Context.StatusTypes.Single(n => n.Id == _StatusTypeId);

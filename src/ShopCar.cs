@@ -388,7 +388,7 @@ using Quantumart.QPublishing.Database;
 			// through the shared LinqHelper.Context; Single throws if no row or several rows have
 			// that id, so constructing a ShopCar needs a reachable context with exactly one such
 			// status.
-			this._StatusTypeId = 119;
+			this._StatusTypeId = Common.Consts.WephSiteStatusId;
 			this._StatusType.Entity = LinqHelper.Context.StatusTypes.Single(n => n.Id == this._StatusTypeId);
 		}
 		

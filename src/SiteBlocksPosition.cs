@@ -98,7 +98,7 @@ public class SiteBlocksPosition : INotifyPropertyChanging, INotifyPropertyChange
         // New objects start visible and not archived unless these fields are set later.
         _Visible = true;
         _Archive = false;
-        _StatusTypeId = 119;
+        _StatusTypeId = Common.Consts.WephSiteStatusId;
         // Runs a query on the shared context during construction, so a usable context must exist
         // before any instance is made. Single throws if no status row, or more than one, has this
         // id.

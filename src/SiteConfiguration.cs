@@ -242,7 +242,7 @@ public class SiteConfiguration : INotifyPropertyChanging, INotifyPropertyChanged
         this._Archive = false;
         // The raw field is set instead of the property so that no change notifications are raised
         // during construction.
-        this._StatusTypeId = 119;
+        this._StatusTypeId = Common.Consts.WephSiteStatusId;
         // This runs on every construction, including when LINQ to SQL materializes rows, so each
         // new instance costs a database query. It throws if no status type with id 119 exists.
         this._StatusType.Entity = LinqHelper.Context.StatusTypes.Single(n => n.Id == _StatusTypeId);

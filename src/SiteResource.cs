@@ -274,7 +274,7 @@ public class SiteResource : INotifyPropertyChanging, INotifyPropertyChanged
     {
         _Visible = true;
         _Archive = false;
-        _StatusTypeId = 119;
+        _StatusTypeId = Common.Consts.WephSiteStatusId;
         _StatusType.Entity = LinqHelper.Context.StatusTypes.Single(n => n.Id == _StatusTypeId);
     }
 

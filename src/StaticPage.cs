@@ -290,7 +290,7 @@ public class StaticPage : INotifyPropertyChanging, INotifyPropertyChanged
 	    Archive = false;
 	    // Set before the association below so the Single lookup filters on this value;
 	    // StatusType's setter does not update StatusTypeId itself.
-	    StatusTypeId = 119;
+	    StatusTypeId = Common.Consts.WephSiteStatusId;
 	    // Runs during construction, so creating a page needs LinqHelper.Context reachable and
 	    // exactly one StatusTypes row with Id 119; zero or several rows make Single throw and the
 	    // constructor fails.

@@ -7,6 +7,6 @@ public static class StatusTypeHelper
 	/// </summary>
 	public static StatusType Published
 	{
-		get { return LinqHelper.Context.StatusTypes.Single(n => n.Id == 119); }
+		get { return LinqHelper.Context.StatusTypes.Single(n => n.Id == Common.Consts.WephSiteStatusId); }
 	}
 }

@@ -158,7 +158,7 @@ public partial class TOMaintenanceUser : IUserExpense
 		_Archive = false;
 	    // A new record starts visible, not archived, with status type 119, whose entity must exist
 	    // or Single throws.
-	    _StatusTypeId = 119;
+	    _StatusTypeId = Common.Consts.WephSiteStatusId;
 	    _StatusType.Entity = LinqHelper.Context.StatusTypes.Single(n => n.Id == _StatusTypeId);
 	}
 }

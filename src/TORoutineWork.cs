@@ -55,7 +55,7 @@ public partial class TORoutineWork
     {
         Visible = true;
         Archive = false;
-        StatusTypeId = 119;
+        StatusTypeId = Common.Consts.WephSiteStatusId;
         StatusType =
             LinqHelper.Context.StatusTypes.Single(n => n.Id == StatusTypeId);
     }

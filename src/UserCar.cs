@@ -970,7 +970,7 @@ public class UserCar : BaseEntity, INotifyPropertyChanging, INotifyPropertyChang
     {
         _Visible = true;
         _Archive = false;
-        _StatusTypeId = 119;
+        _StatusTypeId = Common.Consts.WephSiteStatusId;
         _StatusType.Entity = LinqHelper.Context.StatusTypes.Single(n => n.Id == _StatusTypeId);
     }
 

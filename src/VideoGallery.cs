@@ -1014,7 +1014,7 @@ public class VideoGallery : INotifyPropertyChanging, INotifyPropertyChanged
     {
         _Visible = true;
         _Archive = false;
-        _StatusTypeId = 119;
+        _StatusTypeId = Common.Consts.WephSiteStatusId;
         // The entity is assigned directly, not through the StatusType setter, so no change
         // notifications are raised while the object is still being constructed.
         _StatusType.Entity = LinqHelper.Context.StatusTypes.Single(n => (n.Id == _StatusTypeId));

@@ -394,7 +394,7 @@ public class ViewCount : BaseEntity, INotifyPropertyChanging, INotifyPropertyCha
 		
 		// Every new row starts with status 119; Single throws if the StatusTypes table has no row
 		// with that id, or more than one.
-		this._StatusTypeId = 119;
+		this._StatusTypeId = Common.Consts.WephSiteStatusId;
 		// Setting the entity through the EntityRef skips the property setter, so no change events
 		// fire during construction.
 		this._StatusType.Entity = LinqHelper.Context.StatusTypes.Single(n => n.Id == _StatusTypeId);

@@ -838,7 +838,7 @@ namespace DataLayer
 	        // New brands start with this fixed status id; the next line loads the matching
 	        // StatusType row, and Single throws if that id is absent from the status table or
 	        // occurs twice.
-	        _StatusTypeId = 119;
+	        _StatusTypeId = Common.Consts.WephSiteStatusId;
 	        // Setting the EntityRef directly bypasses the StatusType setter, so no change events
 	        // fire while the object is still being constructed.
 	        _StatusType.Entity = LinqHelper.Context.StatusTypes.Single(n => n.Id == _StatusTypeId);

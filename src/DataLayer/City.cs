@@ -796,7 +796,7 @@ namespace DataLayer
 			this._Archive = false;
 			// The number is kept as given, and the line below loads the row with this id. Any
 			// change must match an existing StatusTypes row.
-			this._StatusTypeId = 119;
+			this._StatusTypeId = Common.Consts.WephSiteStatusId;
 			// Single throws unless exactly one StatusTypes row has this id. Creating a City
 			// therefore needs a live LinqHelper.Context and runs a database query.
 			this._StatusType.Entity = LinqHelper.Context.StatusTypes.Single(n => n.Id == this._StatusTypeId);

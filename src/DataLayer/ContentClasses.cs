@@ -98,7 +98,7 @@ namespace DataLayer
     {
         this._Visible = true;
         this._Archive = false;
-        this._StatusTypeId = 119;
+        this._StatusTypeId = Common.Consts.WephSiteStatusId;
         // This is a database query per construction. Single throws unless exactly one StatusType
         // has the id set just above.
         this._StatusType.Entity = LinqHelper.Context.StatusTypes.Single(n => n.Id == this._StatusTypeId);
@@ -493,7 +493,7 @@ public class FeedbackTheme : INotifyPropertyChanging, INotifyPropertyChanged
     {
         this._Visible = true;
         this._Archive = false;
-        this._StatusTypeId = 119;
+        this._StatusTypeId = Common.Consts.WephSiteStatusId;
         this._StatusType.Entity = LinqHelper.Context.StatusTypes.Single(n => n.Id == this._StatusTypeId);
     }
 

@@ -365,7 +365,7 @@ namespace DataLayer
             _lastModifiedByPlaceholderGuard();
             // The default status id is written straight to the field, so no change events fire
             // while the object is being constructed.
-            _StatusTypeId = 119;
+            _StatusTypeId = Common.Consts.WephSiteStatusId;
             // Single() throws unless exactly one status row has this id. It also means every new
             // Engine, even one never inserted, queries the shared context.
             _StatusType.Entity = (from n in LinqHelper.Context.StatusTypes where n.Id == _StatusTypeId select n).Single();

@@ -281,7 +281,7 @@ namespace DataLayer
 			// through the fields so no change events fire while constructing.
 			_Visible = true;
 			_Archive = false;
-			_StatusTypeId = 119;
+			_StatusTypeId = Common.Consts.WephSiteStatusId;
 			// Runs on every construction, so building a Hint always queries the shared context;
 			// Single throws if no status row has that identifier, and the default cannot be
 			// created then.

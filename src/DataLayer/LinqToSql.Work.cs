@@ -349,7 +349,7 @@ namespace DataLayer
             // constructing a TOWorkType needs a reachable context and a StatusType row with Id
             // 119, or the constructor throws. Materializing rows from a query also runs this
             // constructor.
-            this._StatusTypeId = 119;
+            this._StatusTypeId = Common.Consts.WephSiteStatusId;
             this._StatusType.Entity = LinqHelper.Context.StatusTypes.Single(n => n.Id == _StatusTypeId);
         }
 
@@ -773,7 +773,7 @@ namespace DataLayer
             // Every new detail also queries StatusTypes here, so a missing StatusType row 119
             // makes the constructor throw, including inside GetWorkDetail before anything is
             // inserted.
-            this._StatusTypeId = 119;
+            this._StatusTypeId = Common.Consts.WephSiteStatusId;
             this._StatusType.Entity = LinqHelper.Context.StatusTypes.Single(n => n.Id == _StatusTypeId);
         }
 

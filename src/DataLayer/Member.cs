@@ -1151,7 +1151,7 @@ namespace DataLayer
         {
             _Visible = true;
             _Archive = false;
-            _StatusTypeId = 119;
+            _StatusTypeId = Common.Consts.WephSiteStatusId;
             _StatusType.Entity = LinqHelper.Context.StatusTypes.Single(n => n.Id == _StatusTypeId); 
         }
         #endregion

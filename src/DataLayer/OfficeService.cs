@@ -430,7 +430,7 @@ namespace DataLayer
             _Archive = false;
             // Default status for new rows. It is set on the field directly so the constructor
             // raises no change notifications.
-            _StatusTypeId = 119;
+            _StatusTypeId = Common.Consts.WephSiteStatusId;
             // Each new instance reads its status row from the shared context while it is being
             // constructed, so creating one needs a live database connection, and it throws if no
             // status with this id exists.

@@ -363,7 +363,7 @@ namespace DataLayer
     		// Fields are written directly so that building a fresh object raises no change events.
     		this._Visible = true;
     		this._Archive = false;
-    		this._StatusTypeId = 119;
+    		this._StatusTypeId = Common.Consts.WephSiteStatusId;
     		// This runs from the constructor, so every new instance queries StatusTypes. Single
     		// throws unless exactly one status row has this id. The field is set directly, so no
     		// change events are raised during construction.

@@ -753,7 +753,7 @@ namespace DataLayer
         {
             _Visible = true;
             _Archive = false;
-            _StatusTypeId = 119;
+            _StatusTypeId = Common.Consts.WephSiteStatusId;
             // This runs from the constructor, so creating an instance queries the context for the
             // StatusType row. It needs a usable LinqHelper.Context.
             _StatusType.Entity = LinqHelper.Context.StatusTypes.Single(n => n.Id == _StatusTypeId);

@@ -503,7 +503,7 @@ namespace DataLayer
 			Visible=true;
 			Archive=false;
 			// Each new row starts with status 119, visible and not archived.
-			StatusTypeId = 119;
+			StatusTypeId = Common.Consts.WephSiteStatusId;
 			// Single throws unless exactly one status row has this Id, so every new PddLog needs a
 			// live LinqHelper.Context and runs a query during construction.
 			StatusType=LinqHelper.Context.StatusTypes.Single(n=>n.Id==this.StatusTypeId);

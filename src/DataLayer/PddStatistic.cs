@@ -763,7 +763,7 @@ namespace DataLayer
 			_Archive = false;
 			// New records default to status 119. StatusType is then loaded to match, so the
 			// foreign key and the association agree.
-			_StatusTypeId = 119;
+			_StatusTypeId = Common.Consts.WephSiteStatusId;
 			// Runs for every new instance, including ones LINQ to SQL materialises from query
 			// results. So each construction costs a query against StatusTypes. Single throws if no
 			// status type with this id exists.

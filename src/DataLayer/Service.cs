@@ -509,7 +509,7 @@ namespace DataLayer
 		{
 			this._Visible = true;
 			this._Archive = false;
-			this._StatusTypeId = 119;
+			this._StatusTypeId = Common.Consts.WephSiteStatusId;
 			// Sets the entity directly through the field, so no change notification is raised
 			// during construction.
 			this._StatusType.Entity = LinqHelper.Context.StatusTypes.Single( n => n.Id == this._StatusTypeId );

@@ -618,7 +618,7 @@ namespace DataLayer
 			// fetched from the shared context, and Single throws if that status row is missing.
 			_Visible = true;
 			_Archive = false;
-			_StatusTypeId = 119;
+			_StatusTypeId = Common.Consts.WephSiteStatusId;
 			_StatusType.Entity = LinqHelper.Context.StatusTypes.Single(n => n.Id == _StatusTypeId);
 		}
 

@@ -493,7 +493,7 @@ namespace DataLayer
         {
             _Visible = true;
             _Archive = false;
-            _StatusTypeId = 119;
+            _StatusTypeId = Common.Consts.WephSiteStatusId;
             // Assigned through the backing field so construction raises no change notifications.
             this._StatusType.Entity = LinqHelper.Context.StatusTypes.Single(n => n.Id == _StatusTypeId);
         }

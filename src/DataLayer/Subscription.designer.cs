@@ -650,7 +650,7 @@ namespace DataLayer
 		{
 			this.Visible = true;
 			this.Archive = false;
-			this.StatusTypeId = 119;
+			this.StatusTypeId = Common.Consts.WephSiteStatusId;
 			// This runs a database query through the shared context inside the constructor. Single
 			// throws when no StatusType has Id 119, so constructing a Subscription fails in that
 			// case.

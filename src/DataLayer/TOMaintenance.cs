@@ -475,7 +475,7 @@ namespace DataLayer
             // Every new item starts with status 119, and the status entity is loaded from the
             // shared context at construction, so creating an entity needs a reachable database and
             // throws if that status row is absent.
-            _StatusTypeId = 119;
+            _StatusTypeId = Common.Consts.WephSiteStatusId;
             // The entity is assigned straight to the reference, bypassing the StatusType setter,
             // so no change notification is raised during construction.
             _StatusType.Entity = LinqHelper.Context.StatusTypes.Single(n => n.Id == _StatusTypeId);

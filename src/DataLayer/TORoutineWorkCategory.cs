@@ -304,7 +304,7 @@ namespace DataLayer
             _Visible = true;
             _Archive = false;
             // The default status id is fixed here and must match the key loaded on the next line.
-            _StatusTypeId = 119;
+            _StatusTypeId = Common.Consts.WephSiteStatusId;
             // Runs from the constructor, so every new instance queries the shared context and
             // needs a matching status row; Single throws when none or several rows have this id.
             // The field is set directly, so no change events fire and the entity is not marked

@@ -783,7 +783,7 @@ LinqHelper.Context.Offices.InsertOnSubmit(office);
             _Archive = false;
             // A new office always starts with this status id, visible and not archived. Callers
             // that need another status must set it after construction.
-            _StatusTypeId = 119;
+            _StatusTypeId = Common.Consts.WephSiteStatusId;
             // Constructing an Office queries the shared context, so a live context is needed and a
             // StatusTypes row with this id must exist. Single throws if that row is missing. The
             // fields are set directly, so no change events fire during construction.

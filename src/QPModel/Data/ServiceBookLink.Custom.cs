@@ -26,7 +26,7 @@ namespace QPModel.Data
 		{
 		    _Visible = true;
 		    _Archive = false;
-		    _StatusTypeId = 119;
+		    _StatusTypeId = Common.Consts.WephSiteStatusId;
             // Single throws if no status type with this id exists. The lookup also needs
             // LinqHelper.Context to be reachable at construction time.
             _StatusType.Entity = LinqHelper.Context.StatusTypes.Single(n => n.Id == _StatusTypeId);

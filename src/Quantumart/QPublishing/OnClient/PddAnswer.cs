@@ -296,7 +296,7 @@ namespace DataLayer {
 		{
 			this._Visible = true;
 			this._Archive = false;
-			this._StatusTypeId = 119;
+			this._StatusTypeId = Common.Consts.WephSiteStatusId;
 			// This queries the database through the shared LinqHelper context, so constructing an
 			// answer needs that context to be available.
 			this._StatusType.Entity = LinqHelper.Context.StatusTypes.Single(n => n.Id == this._StatusTypeId);

@@ -612,7 +612,7 @@ namespace Quantumart.ZALTANIX.DataLayer
             Archive = false;
             // The backing field is set directly so no change notifications fire during
             // construction.
-            _StatusTypeId = 119;
+            _StatusTypeId = Common.Consts.WephSiteStatusId;
             _StatusType.Entity = LinqHelper.Context.StatusTypes.Single(n => n.Id == _StatusTypeId);
         }
 

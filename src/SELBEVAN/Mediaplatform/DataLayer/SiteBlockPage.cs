@@ -433,7 +433,7 @@ namespace SELBEVAN.Mediaplatform.DataLayer
 		{
 		    _Visible = true;
             _Archive = false;
-            _StatusTypeId = 119;
+            _StatusTypeId = Common.Consts.WephSiteStatusId;
             // This runs for every new instance, including ones the context materializes, so each
             // construction queries StatusTypes. Single throws if no row has id 119 or if several
             // do.

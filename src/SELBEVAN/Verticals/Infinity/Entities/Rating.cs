@@ -670,7 +670,7 @@ namespace SELBEVAN.Verticals.Infinity.Entities
 		{
 			this._Visible = true;
 			this._Archive = false;
-			this._StatusTypeId = 119;
+			this._StatusTypeId = Common.Consts.WephSiteStatusId;
 			this._StatusType.Entity = LinqHelper.Context.StatusTypes.Single(n => n.Id == this._StatusTypeId);
 		}
 
