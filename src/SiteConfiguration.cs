@@ -334,11 +334,11 @@ public class SiteConfiguration : INotifyPropertyChanging, INotifyPropertyChanged
     public static int GetIntValue(string key, int defaultValue)
     {
         string val = GetValue(key);
-        int interval;
+        int result;
         // TryParse uses the current culture's number format. A null, empty or non-numeric value is
         // logged as a warning and yields defaultValue.
-        if (int.TryParse(val, out interval))
-            return interval;
+        if (int.TryParse(val, out result))
+            return result;
         else
         {
             Logger.WriteLog(string.Format("Ошибка конвертации значения по ключу [{0}] ", key), LogType.Warning);
@@ -355,11 +355,11 @@ public class SiteConfiguration : INotifyPropertyChanging, INotifyPropertyChanged
     public static bool GetBoolValue(string key, bool defaultValue)
     {
         string val = GetValue(key);
-        bool interval;
+        bool result;
         // Only "True" or "False" are accepted, in any letter case and with surrounding spaces.
         // Values such as "1" or "yes" are logged and yield defaultValue.
-        if (bool.TryParse(val, out interval))
-            return interval;
+        if (bool.TryParse(val, out result))
+            return result;
         else
         {
             Logger.WriteLog(string.Format("Ошибка конвертации значения по ключу [{0}] ", key), LogType.Warning);

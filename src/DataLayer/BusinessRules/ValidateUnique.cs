@@ -26,10 +26,10 @@ namespace DataLayer.BusinessRules
             {
                 TableAttribute tableName = baseEntity.GetType().GetCustomAttributes(typeof(TableAttribute), false)[0] as TableAttribute;
                 ColumnAttribute columnName = baseEntity.GetType().GetProperty(PropertyName).GetCustomAttributes(typeof(ColumnAttribute), false)[0] as ColumnAttribute;
-                string sqlSting = "select count(*) from " + tableName.Name + " where " + columnName.Name + " = @value";
+                string sqlString = "select count(*) from " + tableName.Name + " where " + columnName.Name + " = @value";
                 SqlParameter valueParameter = new SqlParameter("value", GetPropertyValue(baseEntity).ToString());
-                bool trueOrFalse = Convert.ToBoolean(Db.ExecuteScalar(sqlSting, CommandType.Text, valueParameter));
-                return !trueOrFalse; ;
+                bool exists = Convert.ToBoolean(Db.ExecuteScalar(sqlString, CommandType.Text, valueParameter));
+                return !exists;
                 
             }
             catch
