@@ -64,7 +64,7 @@ public class ActionToCategory : INotifyPropertyChanging, INotifyPropertyChanged
         {
             // The HasLoadedOrAssignedValue test lets the first assignment through even when it is
             // null. A new record therefore still gets its key set to 0 and raises both events.
-            if ((object)_Action1.Entity != (object)value || !_Action1.HasLoadedOrAssignedValue)
+            if (_Action1.Entity != value || !_Action1.HasLoadedOrAssignedValue)
             {
                 SendPropertyChanging();
                 var previousValue = _Action1.Entity;
@@ -97,7 +97,7 @@ public class ActionToCategory : INotifyPropertyChanging, INotifyPropertyChanged
         get { return _ActionsCategory1.Entity; }
         set
         {
-            if ((object)_ActionsCategory1.Entity != (object)value || !_ActionsCategory1.HasLoadedOrAssignedValue)
+            if (_ActionsCategory1.Entity != value || !_ActionsCategory1.HasLoadedOrAssignedValue)
             {
                 SendPropertyChanging();
                 var previousValue = _ActionsCategory1.Entity;

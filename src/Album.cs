@@ -883,7 +883,7 @@ using DataLayer;
     [Column(Name = "CONTENT_ITEM_ID")]
     public decimal CONTENT_ITEM_ID
     {
-        get { return (decimal)this.Id; }
+        get { return this.Id; }
         // The explicit decimal-to-int cast drops any fraction and throws OverflowException outside
         // the int range.
         set { this.Id = (int)value; }
@@ -896,10 +896,10 @@ using DataLayer;
     public DateTime CREATED { get { return this.Created; } set { this.Created = value; } }
 
     [Column(Name = "ARCHIVE")]
-    public decimal ARCHIVE { get { return (decimal)(this.Archive ? 1 : 0); } set { this.Archive = (value == 1 ? true : false); } }
+    public decimal ARCHIVE { get { return this.Archive ? 1 : 0; } set { this.Archive = (value == 1 ? true : false); } }
     
 	[Column(Name = "VISIBLE")]
-    public decimal VISIBLE { get { return (decimal)(this.Visible ? 1 : 0); } set { this.Visible = (value == 1 ? true : false); } }
+    public decimal VISIBLE { get { return this.Visible ? 1 : 0; } set { this.Visible = (value == 1 ? true : false); } }
 	#endregion
 
     #region --- path for user image ---

@@ -636,7 +636,7 @@ public partial class Comment
         get
         {
             // Decimal 0/1 view of Archive. True reads as 1 and false reads as 0.
-            return (decimal)(this.Archive ? 1 : 0);
+            return this.Archive ? 1 : 0;
         }
         set
         {
@@ -653,7 +653,7 @@ public partial class Comment
     {
         get
         {
-            return (decimal)(this.Visible ? 1 : 0);
+            return this.Visible ? 1 : 0;
         }
         set
         {

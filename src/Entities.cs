@@ -275,7 +275,7 @@ public class CarColor : BaseEntity, INotifyPropertyChanging, INotifyPropertyChan
 	[global::System.Data.Linq.Mapping.ColumnAttribute(Name="CONTENT_ITEM_ID")]
 	public decimal CONTENT_ITEM_ID
 	{
-		get {return (decimal)Id;}
+		get {return Id;}
 		// The cast throws on a value with no int equivalent above int range, and drops any
 		// fraction, so 7.9 becomes 7.
 		set {Id = (int)value;}
@@ -298,7 +298,7 @@ public class CarColor : BaseEntity, INotifyPropertyChanging, INotifyPropertyChan
 	[global::System.Data.Linq.Mapping.ColumnAttribute(Name="ARCHIVE")]
 	public Decimal ARCHIVE
 	{
-		get {return (Decimal)(Archive ? 1 : 0);}
+		get {return Archive ? 1 : 0;}
 		// Only exactly 1 maps to true; any other stored value, such as 2, reads as false. Writing
 		// back always stores 0 or 1.
 		set {Archive = (value == 1);}
@@ -307,7 +307,7 @@ public class CarColor : BaseEntity, INotifyPropertyChanging, INotifyPropertyChan
 	[global::System.Data.Linq.Mapping.ColumnAttribute(Name="VISIBLE")]
 	public Decimal VISIBLE
 	{
-		get {return (Decimal)(Visible ? 1 : 0);}
+		get {return Visible ? 1 : 0;}
 		set {Visible = (value == 1);}
 	}
 
@@ -627,7 +627,7 @@ public class SexArticle : INotifyPropertyChanging, INotifyPropertyChanged
 	[global::System.Data.Linq.Mapping.ColumnAttribute(Name="CONTENT_ITEM_ID")]
 	public decimal CONTENT_ITEM_ID
 	{
-		get {return (decimal)Id;}
+		get {return Id;}
 		// The cast throws on a value with no int equivalent above int range, and drops any
 		// fraction, so 7.9 becomes 7.
 		set {Id = (int)value;}
@@ -650,7 +650,7 @@ public class SexArticle : INotifyPropertyChanging, INotifyPropertyChanged
 	[global::System.Data.Linq.Mapping.ColumnAttribute(Name="ARCHIVE")]
 	public Decimal ARCHIVE
 	{
-		get {return (Decimal)(Archive ? 1 : 0);}
+		get {return Archive ? 1 : 0;}
 		// Only exactly 1 maps to true; any other stored value, such as 2, reads as false. Writing
 		// back always stores 0 or 1.
 		set {Archive = (value == 1);}
@@ -659,7 +659,7 @@ public class SexArticle : INotifyPropertyChanging, INotifyPropertyChanged
 	[global::System.Data.Linq.Mapping.ColumnAttribute(Name="VISIBLE")]
 	public Decimal VISIBLE
 	{
-		get {return (Decimal)(Visible ? 1 : 0);}
+		get {return Visible ? 1 : 0;}
 		set {Visible = (value == 1);}
 	}
 	

@@ -418,7 +418,7 @@ using System.ComponentModel;
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Name="CONTENT_ITEM_ID")]
 		public decimal CONTENT_ITEM_ID
 		{
-			get { return (decimal) Id; }
+			get { return Id; }
 			set { Id = (int) value; }
 		}
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Name="MODIFIED")]
@@ -436,14 +436,14 @@ using System.ComponentModel;
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Name="ARCHIVE")]
 		public decimal ARCHIVE
 		{
-			get { return Archive ? (decimal) 1 : (decimal) 0; }
+			get { return Archive ? 1 : 0; }
 			// Only a stored value of exactly 1 maps to true.
 			set { Archive = value == 1 ? true : false; }
 		}
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Name="VISIBLE")]
 		public decimal VISIBLE
 		{
-			get { return Visible ? (decimal) 1 : (decimal) 0; }
+			get { return Visible ? 1 : 0; }
 			set { Visible = value == 1 ? true : false; }
 		}
 		

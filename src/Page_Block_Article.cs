@@ -179,7 +179,7 @@ using SELBEVAN.Mediaplatform.DataLayer;
 		{
 			get
 			{
-				return (decimal)this._ITEM_ID;
+				return this._ITEM_ID;
 			}
 		}
 		
@@ -187,7 +187,7 @@ using SELBEVAN.Mediaplatform.DataLayer;
 		{
 			get
 			{
-				return (decimal)this._LINKED_ITEM_ID;
+				return this._LINKED_ITEM_ID;
 			}
 		}
 		

@@ -161,7 +161,7 @@ using System.Linq.Expressions;
 		{
 			get
 			{
-				return (decimal)this._ITEM_ID;
+				return this._ITEM_ID;
 			}
 		}
 		
@@ -169,7 +169,7 @@ using System.Linq.Expressions;
 		{
 			get
 			{
-				return (decimal)this._LINKED_ITEM_ID;
+				return this._LINKED_ITEM_ID;
 			}
 		}
 		

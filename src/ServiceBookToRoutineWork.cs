@@ -61,7 +61,7 @@ public class ServiceBookToRoutineWork : INotifyPropertyChanging, INotifyProperty
         {
             // The HasLoadedOrAssignedValue test lets the first assignment through even for null. A
             // new record therefore still gets ServiceBook_ID set to 0 and raises both events.
-            if ((object)_ServiceBook1.Entity != (object)value || !_ServiceBook1.HasLoadedOrAssignedValue)
+            if (_ServiceBook1.Entity != value || !_ServiceBook1.HasLoadedOrAssignedValue)
             {
                 SendPropertyChanging();
                 var previousValue = _ServiceBook1.Entity;
@@ -93,7 +93,7 @@ public class ServiceBookToRoutineWork : INotifyPropertyChanging, INotifyProperty
         get { return _TORoutineWork1.Entity; }
         set
         {
-            if ((object)this._TORoutineWork1.Entity != (object)value)
+            if (this._TORoutineWork1.Entity != value)
             {
                 SendPropertyChanging();
                 this._TORoutineWork1.Entity = value;

@@ -201,7 +201,7 @@ public class SiteConfiguration : INotifyPropertyChanging, INotifyPropertyChanged
         {
             // The comparison is by reference, so assigning a different but equal StatusType object
             // still counts as a change.
-            if ((object)this._StatusType.Entity != (object)value)
+            if (this._StatusType.Entity != value)
             {
                 this.SendPropertyChanging();
                 this._StatusType.Entity = value;

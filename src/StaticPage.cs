@@ -304,7 +304,7 @@ public class StaticPage : INotifyPropertyChanging, INotifyPropertyChanged
 	[global::System.Data.Linq.Mapping.ColumnAttribute(Name="CONTENT_ITEM_ID")]
 	public decimal CONTENT_ITEM_ID
 	{
-		get { return (decimal) this.Id; }
+		get { return this.Id; }
 		// Narrowing cast; a value with a fraction is truncated, e.g. 12.7 becomes 12, and one
 		// beyond int range does not fit.
 		set { this.Id = (int) value; }

@@ -5,7 +5,7 @@ partial class TOMaintenanceUser
 {
 	#region Методы отображения колонок на контентные поля
 	[Column(Name = "CONTENT_ITEM_ID")]
-	public decimal CONTENT_ITEM_ID { get { return (decimal)Id; } set { Id = (int)value; } }
+	public decimal CONTENT_ITEM_ID { get { return Id; } set { Id = (int)value; } }
 	[Column(Name = "MODIFIED")]
 	public System.DateTime MODIFIED { get { return Modified; } set { Modified = value; } }
 	[Column(Name = "CREATED")]

@@ -65,7 +65,7 @@ public partial class TORoutineWork
     {
         get
         {
-            return (decimal)this.Id;
+            return this.Id;
         }
         set
         {

@@ -354,7 +354,7 @@ public partial class Tag
     {
         get
         {
-            return (decimal)(this.Archive ? 1 : 0);
+            return this.Archive ? 1 : 0;
         }
         set
         {
@@ -371,7 +371,7 @@ public partial class Tag
     {
         get
         {
-            return (decimal)(this.Visible ? 1 : 0);
+            return this.Visible ? 1 : 0;
         }
         set
         {

@@ -327,7 +327,7 @@ using DataLayer;
 		{
 			// Ids above int.MaxValue cannot round-trip, because the setter casts back to int, and
 			// that cast throws or wraps depending on the checked context.
-			get { return (decimal) Id; }
+			get { return Id; }
 			set { Id = (int) value; }
 		}
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Name="MODIFIED")]
@@ -345,14 +345,14 @@ using DataLayer;
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Name="ARCHIVE")]
 		public decimal ARCHIVE
 		{
-			get { return Archive ? (decimal) 1 : (decimal) 0; }
+			get { return Archive ? 1 : 0; }
 			// Any value other than exactly 1 reads as false, so 2 becomes false.
 			set { Archive = value == 1 ? true : false; }
 		}
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Name="VISIBLE")]
 		public decimal VISIBLE
 		{
-			get { return Visible ? (decimal) 1 : (decimal) 0; }
+			get { return Visible ? 1 : 0; }
 			set { Visible = value == 1 ? true : false; }
 		}
 	}

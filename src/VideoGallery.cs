@@ -1029,7 +1029,7 @@ public class VideoGallery : INotifyPropertyChanging, INotifyPropertyChanged
     /// to true and any other value to false.
     /// </summary>
     [System.Data.Linq.Mapping.Column(Name = "CONTENT_ITEM_ID")]
-    public decimal CONTENT_ITEM_ID { get { return (decimal)this.Id; } set { this.Id = (int)value; } }
+    public decimal CONTENT_ITEM_ID { get { return this.Id; } set { this.Id = (int)value; } }
 
     [System.Data.Linq.Mapping.Column(Name = "MODIFIED")]
     public DateTime MODIFIED { get { return this.Modified; } set { this.Modified = value; } }

@@ -851,7 +851,7 @@ namespace DataLayer
         [Column(Name = "CONTENT_ITEM_ID")]
         public decimal CONTENT_ITEM_ID
         {
-            get { return (decimal)Id; }
+            get { return Id; }
             set { Id = (int)value; }
         }
 
@@ -876,8 +876,8 @@ namespace DataLayer
         [Column(Name = "ARCHIVE")]
         public decimal ARCHIVE
         {
-            get { return Archive ? (decimal)1 : (decimal)0; }
-            set { Archive = value == (decimal)1; }
+            get { return Archive ? 1 : 0; }
+            set { Archive = value == 1; }
         }
 
         /// <summary>
@@ -886,8 +886,8 @@ namespace DataLayer
         [Column(Name = "VISIBLE")]
         public decimal VISIBLE
         {
-            get { return Visible ? (decimal)1 : (decimal)0; }
-            set { Visible = value == (decimal)1; }
+            get { return Visible ? 1 : 0; }
+            set { Visible = value == 1; }
         }
 
         private string _PhotoUrl;

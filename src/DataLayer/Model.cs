@@ -308,7 +308,7 @@ namespace DataLayer
 			}
 			set
 			{
-				if (((object)this._StatusType.Entity != (object)value))
+				if ((this._StatusType.Entity != value))
 				{
 					this.SendPropertyChanging();
 					this._StatusType.Entity = value;

@@ -457,7 +457,7 @@ namespace DataLayer
             // Reads the field but writes through the property, so writes still raise change
             // notifications.
             get { return this._Modified; }
-            set { this.Modified = (DateTime)value; }
+            set { this.Modified = value; }
         }
         #endregion
         #region CREATED
@@ -465,7 +465,7 @@ namespace DataLayer
         public DateTime CREATED
         {
             get { return this._Created; }
-            set { this.Created = (DateTime)value; }
+            set { this.Created = value; }
         }
         #endregion
         #region ARCHIVE

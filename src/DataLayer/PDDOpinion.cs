@@ -375,7 +375,7 @@ namespace DataLayer
 		{
 			get
 			{
-				return (decimal)this.Id;
+				return this.Id;
 			}
 			set
 			{

@@ -310,7 +310,7 @@ namespace DataLayer
 			{
 				// Compared by reference, so assigning the same StatusType instance raises no
 				// events.
-				if (((object)this._StatusType.Entity != (object)value))
+				if ((this._StatusType.Entity != value))
 				{
 					this.SendPropertyChanging();
 					this._StatusType.Entity = value;
@@ -462,7 +462,7 @@ namespace DataLayer
 	                        Questions = l.Select(t => t.Id).Count(),
 	                        Mistakes = l.Count(a => a.Result == false),
 	                        Time = l.Sum(t => t.Timespan)
-	                    }).ToList().Select(t => new CompetitionResult(t.User, null, t.Mistakes > 2 || ((questionCount - t.Questions) > 2) ? ((double)(t.Questions - t.Mistakes) / (double)questionCount) * 100 : 100d, t.Mistakes, t.Questions, t.Time.Value, 0)).ToList();
+	                    }).ToList().Select(t => new CompetitionResult(t.User, null, t.Mistakes > 2 || ((questionCount - t.Questions) > 2) ? ((t.Questions - t.Mistakes) / (double)questionCount) * 100 : 100d, t.Mistakes, t.Questions, t.Time.Value, 0)).ToList();
 
 	        // Mirrors the user query for company logs, with the same scoring rule.
 	        List<CompetitionResult> companies = (from l in LinqHelper.Context.PddLogs
@@ -475,7 +475,7 @@ namespace DataLayer
 	                                              Questions = l.Select(t => t.Id).Count(),
 	                                              Mistakes = l.Count(a => a.Result == false),
 	                                              Time = l.Sum(t => t.Timespan)
-	                                          }).ToList().Select(t => new CompetitionResult(null, t.Company, t.Mistakes > 2 || ((questionCount - t.Questions) > 2) ? ((double)(t.Questions - t.Mistakes) / (double)questionCount) * 100 : 100d, t.Mistakes, t.Questions, t.Time.Value, 0)).ToList();
+	                                          }).ToList().Select(t => new CompetitionResult(null, t.Company, t.Mistakes > 2 || ((questionCount - t.Questions) > 2) ? ((t.Questions - t.Mistakes) / (double)questionCount) * 100 : 100d, t.Mistakes, t.Questions, t.Time.Value, 0)).ToList();
 
 	        List<CompetitionResult> results = new List<CompetitionResult>();
 	        if (users!=null) results.AddRange(users);

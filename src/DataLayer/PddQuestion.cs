@@ -143,9 +143,9 @@ namespace DataLayer
         [Column(Name = "CREATED")]
         public DateTime CREATED { get { return Created; } set { Created = value; } }
         [Column(Name = "ARCHIVE")]
-        public decimal ARCHIVE { get { return Archive ? (decimal)1 : (decimal)0; } set { Archive = value == 1 ? true : false; } }
+        public decimal ARCHIVE { get { return Archive ? 1 : 0; } set { Archive = value == 1 ? true : false; } }
         [Column(Name = "VISIBLE")]
-        public decimal VISIBLE { get { return Visible ? (decimal)1 : (decimal)0; } set { Visible = value == 1 ? true : false; } }
+        public decimal VISIBLE { get { return Visible ? 1 : 0; } set { Visible = value == 1 ? true : false; } }
 
         public string ImageUrl
         {

@@ -713,7 +713,7 @@ namespace DataLayer
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Name="CONTENT_ITEM_ID")]
 		public decimal CONTENT_ITEM_ID
 		{
-			get { return (decimal)Id; }
+			get { return Id; }
 			set { Id = (int)value; }
 		}
 

@@ -634,7 +634,7 @@ namespace DataLayer
 		{
 			get
 			{
-				return (decimal)this.Id;
+				return this.Id;
 			}
 
 			set
@@ -941,7 +941,7 @@ namespace DataLayer
             if (srcBookLinks.Count == 0)
                 return null;
             else if (srcBookLinks.Count == 1)
-                return (ServiceBook)srcBookLinks[0];
+                return srcBookLinks[0];
             else if (transmissionTypeId.HasValue)
             {
                 var limitedBooks = srcBookLinks.Where(item => item.TransmissionType_ID == transmissionTypeId);
@@ -954,7 +954,7 @@ namespace DataLayer
                 }
             }
             else
-                return (ServiceBook)srcBookLinks.FirstOrDefault();
+                return srcBookLinks.FirstOrDefault();
         }
 	}
 }

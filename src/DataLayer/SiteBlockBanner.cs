@@ -374,7 +374,7 @@ namespace DataLayer
             {
                 // Compared by reference, so assigning a different instance with the same id still
                 // counts as a change.
-                if ((object)_StatusType.Entity != (object)value)
+                if (_StatusType.Entity != value)
                 {
                     SendPropertyChanging();
                     _StatusType.Entity = value;

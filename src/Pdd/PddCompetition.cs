@@ -324,7 +324,7 @@ namespace Pdd
 
 			PddGame.CompetitionResult customerTotal = customerTotals.Where(t => t.User != null && t.User.Id == userId).SingleOrDefault();
 			if (customerTotal == null || customerTotal.Place == 0) return 0;
-			else return (int)(PddConfig.Competition.NormalizingFactor * ((double)customerTotals.Count / (double)customerTotal.Place));
+			else return (int)(PddConfig.Competition.NormalizingFactor * (customerTotals.Count / (double)customerTotal.Place));
 		}
 
 		public static int GetCompanyPoints(int gameId, int companyId)
@@ -334,7 +334,7 @@ namespace Pdd
 			// SingleOrDefault throws if this company appears in more than one result row.
 			PddGame.CompetitionResult customerTotal = customerTotals.Where(t => t.Company != null && t.Company.Id == companyId).SingleOrDefault();
 			if (customerTotal == null || customerTotal.Place == 0) return 0;
-			else return (int)(PddConfig.Competition.NormalizingFactor * ((double)customerTotals.Count / (double)customerTotal.Place));
+			else return (int)(PddConfig.Competition.NormalizingFactor * (customerTotals.Count / (double)customerTotal.Place));
 		}
 
 		public static void UpdateStatictic(PddGame game, Member user)

@@ -268,7 +268,7 @@ namespace Stubs.SqlServer
 					{
 						r.Types[i] = typeof(int);
 						foreach (object[] values in r.Rows)
-							values[i] = values[i] is long ? (object)(int)(long)values[i] : values[i];
+							values[i] = values[i] is long ? (int)(long)values[i] : values[i];
 					}
 				}
 				results.Add(r);

@@ -41,7 +41,7 @@ namespace QPModel.Data
 		[global::System.Data.Linq.Mapping.ColumnAttribute(Name = "CONTENT_ITEM_ID")]
 		public decimal CONTENT_ITEM_ID
 		{
-			get { return (decimal)Id; }
+			get { return Id; }
 			set { Id = (int)value; }
 		}
 

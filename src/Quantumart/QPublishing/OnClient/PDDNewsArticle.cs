@@ -455,7 +455,7 @@ namespace Quantumart.QPublishing.OnClient {
 		{
 			get
 			{
-				return (decimal)this.Id;
+				return this.Id;
 			}
 			set
 			{
@@ -496,12 +496,12 @@ namespace Quantumart.QPublishing.OnClient {
 		{
 			get
 			{
-				return (this.Archive) ? ((decimal) (1)) : ((decimal) (0));
+				return (this.Archive) ? 1 : 0;
 			}
 			set
 			{
 				// Only exactly 1 maps to true. Every other decimal reads as false.
-				this.Archive = (value == ((decimal) (1))) ? true : false;
+				this.Archive = (value == 1) ? true : false;
 			}
 		}
 		
@@ -510,11 +510,11 @@ namespace Quantumart.QPublishing.OnClient {
 		{
 			get
 			{
-				return (this.Visible) ? ((decimal) (1)) : ((decimal) (0));
+				return (this.Visible) ? 1 : 0;
 			}
 			set
 			{
-				this.Visible = (value == ((decimal) (1))) ? true : false;
+				this.Visible = (value == 1) ? true : false;
 			}
 		}
 		

@@ -312,7 +312,7 @@ namespace DataLayer {
 		{
 			get
 			{
-				return (decimal)this.Id;
+				return this.Id;
 			}
 			set
 			{
@@ -353,12 +353,12 @@ namespace DataLayer {
 		{
 			get
 			{
-				return (this.Archive) ? ((decimal)(1)) : ((decimal)(0));
+				return (this.Archive) ? 1 : 0;
 			}
 			set
 			{
 				// Only exactly 1 maps to true. Any other value, including 2 or -1, reads as false.
-				this.Archive = (value == ((decimal)(1))) ? true : false;
+				this.Archive = (value == 1) ? true : false;
 			}
 		}
 
@@ -367,11 +367,11 @@ namespace DataLayer {
 		{
 			get
 			{
-				return (this.Visible) ? ((decimal)(1)) : ((decimal)(0));
+				return (this.Visible) ? 1 : 0;
 			}
 			set
 			{
-				this.Visible = (value == ((decimal)(1))) ? true : false;
+				this.Visible = (value == 1) ? true : false;
 			}
 		}
 		

@@ -622,7 +622,7 @@ namespace Quantumart.ZALTANIX.DataLayer
         [global::System.Data.Linq.Mapping.ColumnAttribute(Name = "CONTENT_ITEM_ID")]
         public Decimal CONTENT_ITEM_ID
         {
-            get { return (decimal)Id; }
+            get { return Id; }
             set { Id = (int)value; }
         }
         [global::System.Data.Linq.Mapping.ColumnAttribute(Name = "MODIFIED")]

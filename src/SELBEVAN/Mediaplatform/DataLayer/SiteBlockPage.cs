@@ -248,7 +248,7 @@ namespace SELBEVAN.Mediaplatform.DataLayer
 				StatusType previousValue = this._StatusType.Entity;
 				// Compares by reference, so assigning an equal but different instance still raises
 				// change events.
-				if (((object)previousValue != (object)value))
+				if ((previousValue != value))
 				{
 					this.SendPropertyChanging();
 					this._StatusType.Entity = value;

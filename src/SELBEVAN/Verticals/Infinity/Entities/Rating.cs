@@ -467,7 +467,7 @@ namespace SELBEVAN.Verticals.Infinity.Entities
 			// With no votes the rating is 0 instead of a division by zero. The average is rounded
 			// to a whole number with halves going up, e.g. votes 4 and 5 sum to 9 over 2 = 4.5,
 			// which gives 5.
-			return _count > 0 ? Math.Round(((decimal)_sum.Value / (decimal)_count), MidpointRounding.AwayFromZero) : 0;
+			return _count > 0 ? Math.Round((_sum.Value / (decimal)_count), MidpointRounding.AwayFromZero) : 0;
 		}
 
 		/// <summary>
@@ -491,7 +491,7 @@ namespace SELBEVAN.Verticals.Infinity.Entities
 
 				var _count = _ratings.Count;
 
-				return _count > 0 ? Math.Round(((decimal)_sum.Value / (decimal)_count), MidpointRounding.AwayFromZero) : 0;
+				return _count > 0 ? Math.Round((_sum.Value / (decimal)_count), MidpointRounding.AwayFromZero) : 0;
 			}
 			else
 			{
@@ -520,7 +520,7 @@ namespace SELBEVAN.Verticals.Infinity.Entities
 
 				var _count = _ratings.Count;
 
-				return _count > 0 ? Math.Round(((decimal)_sum.Value / (decimal)_count), MidpointRounding.AwayFromZero) : 0;
+				return _count > 0 ? Math.Round((_sum.Value / (decimal)_count), MidpointRounding.AwayFromZero) : 0;
 			}
 			else
 			{
