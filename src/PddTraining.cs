@@ -198,8 +198,8 @@ public class PddTraining
 
             stat.CashBox = (stat.CashBox ?? 0) + score;
 
-            // Integer percent, truncated. Divides by TotalQuestions, which this method does not
-            // increase, so a zero value throws.
+            // Integer percent, truncated. TotalQuestions includes TotalTrainingQuestions, raised
+            // by one above, so the divisor is never zero here.
             stat.TrueAnswersPercent = (stat.TotalTrueAnswers * 100) / stat.TotalQuestions;
 
             LinqHelper.Context.SubmitChanges();
