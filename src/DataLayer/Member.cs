@@ -1021,7 +1021,7 @@ namespace DataLayer
         /// <returns>имя пользователя</returns>
         public static string GetLoginByID(int id)
         {
-            return LinqHelper.Context.Members.SingleOrDefault(x => x.Id == id).Login;
+            return LinqHelper.Context.Members.SingleOrDefault(x => x.Id == id)?.Login;
         }
 
         /// <summary>

@@ -90,6 +90,7 @@ namespace BackEnd.Tests
 				new object[] { current.Name, current.Status, current.ActivationKeyConfirmed, current.AvatarUrl, current.CarBrands.Single().Title });
 			Assert.Equal(member.Id, Member.GetMemberByID(member.Id).Id);
 			Assert.Equal("sidorov", Member.GetLoginByID(member.Id));
+			Assert.Null(Member.GetLoginByID(member.Id + 1000));
 			Assert.True(Member.IsExist(member.Id));
 			Assert.False(Member.IsExist(member.Id + 1000));
 			Assert.Equal("sidorov", Member.GetMemberByAlbum(LinqHelper.Context.Albums.Single(a => a.User_ID == member.Id).Id.ToString()).Login);
