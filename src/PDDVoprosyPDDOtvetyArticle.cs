@@ -135,11 +135,21 @@ public partial class PDDVoprosyPDDOtvetyArticle : INotifyPropertyChanging, INoti
 		}
 		set
 		{
-			// PddAnswer_ID follows the reference; the answer's side of the relation is left as it is.
-			if ((this._PddAnswer1.Entity != value))
+			// PddAnswer_ID and the answer's links follow the reference, as for the question.
+			PddAnswer previousValue = this._PddAnswer1.Entity;
+			if ((previousValue != value))
 			{
 				this.SendPropertyChanging();
+				if ((previousValue != null))
+				{
+					this._PddAnswer1.Entity = null;
+					previousValue.PDDVoprosyPDDOtvetyArticles.Remove(this);
+				}
 				this._PddAnswer1.Entity = value;
+				if ((value != null))
+				{
+					value.PDDVoprosyPDDOtvetyArticles.Add(this);
+				}
 				this._LINKED_ITEM_ID = value != null ? value.Id : 0;
 				this.SendPropertyChanged("PddAnswer");
 			}

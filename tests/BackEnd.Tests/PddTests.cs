@@ -201,6 +201,7 @@ namespace BackEnd.Tests
 		{
 			PddQuestion first = PddData.Question(1, 1, right: 2), second = PddData.Question(1, 2);
 			first.Image = "sign.png";
+			Assert.Equal(first.Id, first.GetAnswer(2).PDDVoprosyPDDOtvetyArticles.Single().PddQuestion_ID);
 			LinqHelper.Context.SubmitChanges();
 			PddData.Member("ivanov");
 			var game = new PddGame { GameType = (int)GameType.Exam };
